@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Jalnetro.Components.Common.Text;
+
+namespace Jalnetro.Components.Documents.Documents
+{
+	public class DocumentBase
+	{
+		/// <summary>
+		/// Matches one word or number with any punctuation around it. Hyphens and apostrophes may
+		/// join letters, and a dot or comma may sit inside a number.
+		/// </summary>
+		internal const string BookmarkItemPattern = @"\p{P}*\p{L}+(?:[-'’]\p{L}+)*\p{P}*|\p{P}*\p{N}+(?:[.,]\p{N}+)?\p{P}*";
+		/// <summary>
+		/// A word may start with a currency sign and end with a percent sign, as in "$5" or "20%".
+		/// </summary>
+		private string singleWordRegex = @"(\p{Sc})?\b\w\S*\b%?";
+
+
+		public Func<string> GetHighlightBackColorFn { get; set; }
+
+		public DocumentBase()
+		{
+
+		}
+
+		protected SpeechIntegrationFeatures AllowedSpeechFeatures { get; set; }
+
+		public bool IsFeatureAllowed(SpeechIntegrationFeatures feature)
+		{
+			return (AllowedSpeechFeatures & feature) == feature;
+		}
+
+		protected virtual TextData GetTextInfo(string text)
+		{
+			return new TextData()
+			{
+				Text = text,
+				Words = GetWordInfoFromText(text),
+				Sentences = GetSentenceInfoFromText(text)
+			};
+		}
+
+		public static bool ContainsLetter(string text)
+		{
+			return !(string.IsNullOrEmpty(text)) && text.Any(char.IsLetterOrDigit);
+		}
+
+		private List<TextSectionInfo> GetSentenceInfoFromText(string sText)
+		{
+			List<TextSectionInfo> sentencesInText = new List<TextSectionInfo>();
+			if (string.IsNullOrWhiteSpace(sText))
+			{
+				return sentencesInText;
+			}
+
+			if (string.IsNullOrWhiteSpace(RemoveControlChars(sText)))
+			{
+				return sentencesInText;
+			}
+
+			// A sentence ends at ".", "!" or "?" unless the dot belongs to a listed abbreviation.
+			// Otherwise it runs to a line break or to the end of the text.
+			Regex pr = new Regex(
+											@"((?:[^\r\n.!?]|(?:" + abbreviationsRegex + @"))+[.!?])|([^\r\n]+[\r\n]+)|([^\r\n]+$)",
+										// Using RegexOptions.Singleline means '.' == '[.\r\n]' which breaks the regex
+										RegexOptions.None);
+
+			MatchCollection match = pr.Matches(sText);
+
+			TextSectionInfo item = null;
+
+			int i = 1;
+			foreach (var match1 in match)
+			{
+				string sSentence = ((System.Text.RegularExpressions.Match)match1).Value.TrimEnd();
+				// Ignore sentences containing only control or whitespace chars
+				if (string.IsNullOrWhiteSpace(RemoveControlChars(sSentence)))
+				{
+					continue;
+				}
+
+				// We need to find the first visiual character in the string
+				int j = ((System.Text.RegularExpressions.Match)match1).Index;
+				while (j < sText.Length && !IsVisibleChar(sText[j]))
+				{
+					j++;
+				}
+
+				// Leading characters skipped in the match, used to cut them off the sentence text.
+				int diff = j - ((System.Text.RegularExpressions.Match)match1).Index;		// Length of control characters at the start of the sentence
+				if (diff < sSentence.Length)
+				{
+					string sOutputSentence = sSentence.Substring(diff);
+					if (!string.IsNullOrWhiteSpace(RemoveControlChars(sOutputSentence)))
+					{
+						item = new TextSectionInfo()
+						{
+							Text = sOutputSentence,
+							Length = sOutputSentence.Length,
+							StartIndex = j,
+							Id = i++,
+							IsWord = false
+						};
+						sentencesInText.Add(item);
+					}
+				}
+			}
+
+			return sentencesInText;
+		}
+
+		/// <summary>
+		/// Each word keeps its own index in the text. When an abbreviation match starts at the same
+		/// index, the abbreviation replaces it, so "Mr.Jones" stays one word.
+		/// </summary>
+		internal List<TextSectionInfo> GetWordInfoFromText(string sText)
+		{
+			List<TextSectionInfo> wordsInText = new List<TextSectionInfo>();
+			if (!string.IsNullOrEmpty(sText))
+			{
+				Regex wordReg = new Regex(singleWordRegex);
+				MatchCollection wordMatches = wordReg.Matches(sText);
+				// Match things like "Mr.Jones" as one word.
+				Regex abbreviationsReg = new Regex(abbreviationsRegex);
+				MatchCollection abbreviationsMatches = abbreviationsReg.Matches(sText);
+
+				TextSectionInfo item = null;
+				int wordCount = 1;
+				Match currentAbbreviation = null;
+				foreach (Match match in wordMatches)
+				{
+					// Scans every abbreviation match for each word, so the cost grows with words
+					// times abbreviations.
+					var possibleMatchInAbbreviations = from m in abbreviationsMatches.Cast<Match>() where m.Index == match.Index select m;
+					if (possibleMatchInAbbreviations.Count() == 0)
+					{
+						currentAbbreviation = match;
+					}
+					else
+					{
+						currentAbbreviation = possibleMatchInAbbreviations.First();
+					}
+					item = new TextSectionInfo()
+					{
+						Id = wordCount++,
+						StartIndex = currentAbbreviation.Index,
+						Text = currentAbbreviation.Value,
+						Length = currentAbbreviation.Length,
+						IsWord = true
+					};
+					wordsInText.Add(item);
+				}
+			}
+			return wordsInText;
+		}
+
+		private string RemoveControlChars(string input)
+		{
+			return new string(input.Where(IsVisibleChar).ToArray());
+		}
+
+		/// <summary>
+		/// Control, whitespace, format, U+FFFC and U+FFFD characters count as invisible. They are
+		/// used to skip empty sentences and the leading characters of a sentence.
+		/// </summary>
+		private bool IsVisibleChar(char c)
+		{
+			if (Char.IsControl(c)) return false;
+			if (Char.IsWhiteSpace(c)) return false;
+			// Format character should all be control characters, but don't reach this far
+			if (char.GetUnicodeCategory(c) == UnicodeCategory.Format) return false;
+			// Object replacement and replacement characters are invisible
+			const ushort FFFC = 65532;
+			const ushort FFFD = 65533;
+			if (c == FFFC || c == FFFD) return false;
+			return true;
+		}
+
+		// Authors debated whether we need an external ref to any of these.  The only one that really
+		// seems to matter is "Mr." but decided to leave these in for completeness
+		private static readonly string[] AbbreviationList = new[]
+		{
+			"Mr", "Mrs", "Ms", "Dr", "St", "Prof", "Capt", "Gen", "Sen", "Rev",
+			@"i\.e", // Should match "i.e."
+			@"e\.g", // Should match "e.g."
+			@"esp",
+			@"N\.B", // Should match "N.B."
+			@"NB",
+			@"ext",
+			@"vs",
+			@"Ltd",
+			@"plc",
+			@"U\.S", // " U.S.A." should match
+			@"U\.K",// "U.K." should match
+			@"U\.S\.A",// /"U.S.A." should match
+			@"N\.Y", // Should match "New York"
+			@"N\.E", // Should match "north east"
+			@"S\.E", // Should match "south east"
+			@"S\.W", // Should match "south west"
+			@"N\.W", // Should match "north west"
+			@"a\.m",
+			@"p\.m",
+			@"A\.D",
+			@"B\.C",
+			@"Fr",
+			@"Jan",
+			@"Feb",
+			@"Mar",
+			@"Apr",
+			@"Jun",
+			@"Jul",
+			@"Aug",
+			@"Sep",
+			@"Oct",
+			@"Nov",
+			@"Dec"
+		};
+
+		/// <summary>
+		/// Each entry must be followed by a dot and then a word character, so "Mr. Jones" with a
+		/// space does not match, but "Mr.Jones" does.
+		/// </summary>
+		private static readonly string abbreviationsRegex = @"\b(?:" + string.Join(@"|", AbbreviationList) + @")\.\b";
+	}
+}

@@ -1,0 +1,228 @@
+using System;
+using System.Text.RegularExpressions;
+using Interop.UIAutomationClient;
+using Jalnetro.Components.Common.Enums;
+using Jalnetro.Components.Common.Text;
+using Jalnetro.Components.WindowsAPI;
+
+namespace Jalnetro.Components.Documents.UIAutomationCOM
+{
+    /// <summary>
+    /// Range wrapper that also keeps the window handle so the caret reset can message the control
+    /// directly.
+    /// </summary>
+    internal class UIAutomationCOMDocumentTextRange : IDocumentTextRange<IUIAutomationTextRange>
+    {
+        private IUIAutomationTextRange _range;
+        IUIAutomationTextRange _highlightWordRange;
+        IntPtr _handle = IntPtr.Zero;
+
+        public UIAutomationCOMDocumentTextRange(IUIAutomationTextRange range, IntPtr handle)
+        {
+            _range = range;
+            _handle = handle;
+        }
+        public IUIAutomationTextRange TextRange
+        {
+            get { return _range; }
+        }
+
+        public bool AreStartAndEndPointsAtSamePosition()
+        {
+            return this._range.CompareEndpoints(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_End) == 0;
+        }
+
+        public IDocumentTextRange<IUIAutomationTextRange> Duplicate()
+        {
+            // Unlike the managed wrapper, this clones, so the duplicate moves independently.
+            return new UIAutomationCOMDocumentTextRange(this._range.Clone(), _handle);
+        }
+
+        public IDocumentTextRange<IUIAutomationTextRange> ExpandToParagraph()
+        {
+            _range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
+            // The range is expanded in place and the new wrapper shares it.
+            return new UIAutomationCOMDocumentTextRange(_range, _handle);
+        }
+
+        public string GetText()
+        {
+            string text = this._range.GetText(-1);
+            // Trailing 0x07 characters are removed, and any left beyond index 1 become spaces.
+            text = text?.TrimEnd('\x7');
+            if (text?.IndexOf('\x7') > 1)
+            {
+                text = text.Replace('\x7', ' ');
+            }
+            // If text is null after GetText, this throws rather than returning null.
+            var matches = Regex.Matches(text, "\r\n");
+            int count = 0;
+            foreach (Match match in matches)
+            {
+                count++;
+            }
+            // A single line break is kept; two or more are all flattened to spaces, so
+            // "a\r\nb\r\nc" becomes "a b c".
+            if (count > 1)
+                text = text.Replace("\r\n", " ");
+            return text;
+        }
+
+        public bool IsAtStartOfDocument()
+        {
+            bool result = false;
+            // Moving a clone's start back one character; zero moved means the start of the
+            // document.
+            if (this._range.Clone().MoveEndpointByUnit(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, TextUnit.TextUnit_Character, -1) == 0)
+                result = true;
+            return result;
+        }
+
+        /// <summary>
+        /// Determine if the end of the document has been reached.  This checks if we can move the range down one character.
+        /// </summary>
+        /// <returns>True if the end of the document has been reached, otherwise false</returns>
+        public bool IsAtEndOfDocument()
+        {
+            bool result = false;
+            var testRange = this._range.Clone();
+            // Collapses the clone to its end before testing a forward step.
+            testRange.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, testRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_End);
+            // if we canot move by one, then the range must be at the end
+            if (testRange.Move(TextUnit.TextUnit_Character, 1) == 0)
+                result = true;
+            return result;
+        }
+
+        public void MoveEndPointByCharacter(DocumentTextRangeEndPoint rangeEndPoint, int count)
+        {
+           TextPatternRangeEndpoint endpoint = ConvertEndPoint(rangeEndPoint);
+            // Move the point down/up the needed number of characters
+            this._range.MoveEndpointByUnit(endpoint, TextUnit.TextUnit_Character, count);
+        }
+
+        /// <summary>
+        /// Moves the selection to the next paragraph, including empty new-line paragraphs.
+        /// </summary>
+        /// <returns>True if the seletion could be moved to the next paragraph and not already at the end of the document.</returns>
+        public bool MoveToNextParagraph()
+        {
+            var pasteRange = this._range.Clone(); // Store initial point for comparison.
+            this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
+            // Collapse the range forward to the start of then next paragraph
+            this._range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_End);
+            // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
+            MoveEndPointByCharacter(DocumentTextRangeEndPoint.End, 1);
+            // End moves before start so the range never becomes inverted while stepping over the
+            // break.
+            MoveEndPointByCharacter(DocumentTextRangeEndPoint.Start, 1);
+
+            // Expand the ranges end point to the end of the paragraph to walk to the next paragraph.
+            this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
+
+            // An unchanged start shows the range could not advance.
+            return this._range.CompareEndpoints(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, pasteRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start) != 0;
+        }
+
+        /// <summary>
+        /// Moves the selection to the previous paragraph, including empty new-line paragraphs.
+        /// </summary>
+        /// <returns>True if the seletion could be moved to the next paragraph and not already at the end of the document.</returns>
+        public bool MoveToPreviousParagraph()
+        {
+            var pasteRange = this._range.Clone();
+            this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
+            // Collapse the range forward to the start of the current paragraph
+            this._range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start);
+            // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
+            MoveEndPointByCharacter(DocumentTextRangeEndPoint.Start, -1);
+            // Start moves back first so it stays before the end.
+            MoveEndPointByCharacter(DocumentTextRangeEndPoint.End, -1);
+
+            // Expand the ranges start point to the start of the paragraph.
+            this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
+
+            return this._range.CompareEndpoints(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, pasteRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start) != 0;
+        }
+
+        public void SetCaratAtStart()
+        {
+            Interop.UIAutomationClient.IUIAutomationTextRange range = this._range.Clone();
+            range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start);
+            // round trip to backgound text control
+            range.Select();
+            var EM_SETSEL = 0xB7;
+            // EM_SETSEL with 0 and 0 sets the caret to offset zero in an edit control, after the
+            // automation selection has been moved to the range start.
+            WindowsApi.SendMessage(_handle, (uint)EM_SETSEL, IntPtr.Zero, IntPtr.Zero);
+        }
+
+        public void SetEndPoint(DocumentTextRangeEndPoint rangeEndPoint, IDocumentTextRange<IUIAutomationTextRange> referenceRange, DocumentTextRangeEndPoint referenceRangeEndPoint)
+        {
+            var startOrEnd = ConvertEndPoint(rangeEndPoint);
+            var refStartOrEnd = ConvertEndPoint(referenceRangeEndPoint);
+            this._range.MoveEndpointByRange(startOrEnd, referenceRange.TextRange, refStartOrEnd);
+        }
+
+        private TextPatternRangeEndpoint ConvertEndPoint(DocumentTextRangeEndPoint rangeEndPoint)
+        {
+            TextPatternRangeEndpoint startOrEnd = TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start;
+            if (rangeEndPoint == DocumentTextRangeEndPoint.End)
+                startOrEnd = TextPatternRangeEndpoint.TextPatternRangeEndpoint_End;
+            return startOrEnd;
+        }
+
+        public void HighlightRange(HighlightRangeType highlightType, string highlightColor)
+        {
+            if (highlightType == HighlightRangeType.SystemSelectionHighlight)
+                this._range.Select();
+        }
+
+        /// <summary>
+        /// Clear all highlightes or selections.
+        /// </summary>
+        public void RemoveRangeHighlight()
+        {
+           SetCaratAtStart();
+        }
+
+        public void HighlightWord(int wordNumber)
+        {
+            throw new NotImplementedException();
+        }
+        public bool IsTextSelected()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void RemoveAllHighlights()
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool IsEndOfDocument()
+        {
+            throw new NotImplementedException();
+        }
+
+        public void Select()
+        {
+            TextRange.Select();
+        }
+
+        public void ExpandToWord()
+        {
+            TextRange.ExpandToEnclosingUnit(TextUnit.TextUnit_Word);
+        }
+
+        public bool IsInternalWindow(IntPtr hWnd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public bool MoveEndPointBySectionType(TextSectionType sectionType, Direction direction)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
