@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Jalnetro.Components.ClipboardMonitor;
 using Jalnetro.Components.Common;
 using Jalnetro.Components.Common.Enums;
+using Jalnetro.Components.Common.Text;
 using Jalnetro.Components.WindowsAPI;
 
 namespace Jalnetro.Components.Documents.Documents
@@ -40,10 +41,18 @@ namespace Jalnetro.Components.Documents.Documents
 		}
 
 		/// <summary>
+		/// The copied selection, as plain text.
+		/// </summary>
+		public string GetTextForSpeech(SelectionType selectionType)
+		{
+			return GetSectionFromCarat(selectionType).Text;
+		}
+
+		/// <summary>
 		/// Saves the clipboard, copies the selection from the target window, then puts the saved
 		/// formats back.
 		/// </summary>
-		public string GetTextForSpeech(SelectionType selectionType)
+		public TextData GetSectionFromCarat(SelectionType selectionType)
 		{
 			bool bUseClip = false;
 				DataObject originalClipboardData = new DataObject();
@@ -77,12 +86,50 @@ namespace Jalnetro.Components.Documents.Documents
 				catch { }
 			}
 
-			// With no text copied, null is returned.
+			// With no text copied, the text is null.
 			if (textInfo.Text != null)
 			{
 				textInfo = GetTextInfo(textInfo.Text);
 			}
-			return textInfo.Text;
+			return textInfo;
+		}
+
+		public bool IsTextSelected(IntPtr activeChildWindow)
+		{
+			return !string.IsNullOrEmpty(GetTextForSpeech(SelectionType.None));
+		}
+
+		// An unknown window has nothing to move through or highlight.
+		public string GetPreviousRange(SelectionType selectionType, bool forSpeaking)
+		{
+			return null;
+		}
+
+		public string GetNextRange(SelectionType selectionType, bool forSpeaking)
+		{
+			return null;
+		}
+
+		public bool IsEndOfDocument()
+		{
+			return true;
+		}
+
+		public bool IsInternalWindow(IntPtr hWnd)
+		{
+			return false;
+		}
+
+		public void HighlightCurrentRange()
+		{
+		}
+
+		public void HighlightWord(int wordNumber)
+		{
+		}
+
+		public void RemoveAllHighlights()
+		{
 		}
 	}
 }

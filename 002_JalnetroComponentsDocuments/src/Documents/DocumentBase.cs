@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Jalnetro.Components.Common.Enums;
 using Jalnetro.Components.Common.Text;
 
 namespace Jalnetro.Components.Documents.Documents
@@ -14,6 +15,42 @@ namespace Jalnetro.Components.Documents.Documents
 		/// join letters, and a dot or comma may sit inside a number.
 		/// </summary>
 		internal const string BookmarkItemPattern = @"\p{P}*\p{L}+(?:[-'’]\p{L}+)*\p{P}*|\p{P}*\p{N}+(?:[.,]\p{N}+)?\p{P}*";
+
+		/// <summary>
+		/// The words that get a bookmark, in order: matches of BookmarkItemPattern, less lone
+		/// punctuation.
+		/// </summary>
+		internal static IEnumerable<Match> BookmarkedWords(string text)
+		{
+			foreach (Match item in Regex.Matches(text ?? string.Empty, BookmarkItemPattern))
+			{
+				if (item.Length == 1 && !char.IsLetter(item.Value[0]) && !char.IsDigit(item.Value[0]))
+				{
+					continue;
+				}
+				yield return item;
+			}
+		}
+
+		/// <summary>
+		/// The word that bookmark wordNumber (counted from 1) marks in text, or null.
+		/// </summary>
+		internal static Match FindBookmarkedWord(string text, int wordNumber)
+		{
+			return BookmarkedWords(text).ElementAtOrDefault(wordNumber - 1);
+		}
+
+		/// <summary>
+		/// Where the next or previous word or sentence of text starts, seen from position; null at
+		/// the edge of the text.
+		/// </summary>
+		internal static int? SectionStartFrom(string text, int position, TextSectionType sectionType, Direction direction)
+		{
+			var split = new DocumentBase();
+			var starts = (sectionType == TextSectionType.Word ? split.GetWordInfoFromText(text) : split.GetSentenceInfoFromText(text)).Select(section => section.StartIndex);
+			var next = direction == Direction.Next ? starts.Where(start => start > position) : starts.Where(start => start < position).Reverse();
+			return next.Any() ? next.First() : (int?)null;
+		}
 		/// <summary>
 		/// A word may start with a currency sign and end with a percent sign, as in "$5" or "20%".
 		/// </summary>

@@ -88,17 +88,11 @@ namespace Jalnetro.Components.Documents.Documents
                 return string.Empty;
             }
             
-            var seps = Regex.Matches(textData.Text, BookmarkItemPattern);
             StringBuilder sb = new StringBuilder();
             int i = 1;
-            foreach (Match item in seps)
+            foreach (Match item in BookmarkedWords(textData.Text))
             {
                 var str = item.Value;
-                if (str.Length == 1 && !char.IsLetter(str[0]) && !char.IsDigit(str[0]))
-                {
-                    continue;
-                }
-
                 sb
                    .Append(SAPI5_PREMARK)
                    .Append(i++)
@@ -180,7 +174,7 @@ namespace Jalnetro.Components.Documents.Documents
             switch (highlightWordType)
             {
                 // Other highlight types are ignored here.
-                case HighlightWordType.TrackPos:
+                case HighlightWordType.HighlightWordBySystemSelection:
                     // Collapses the current range to its start, then offsets by the word's start
                     // and extends by its length; StartIndex is relative to the range start. Start
                     // 4, length 3 highlights characters 4 to 6.
@@ -192,7 +186,7 @@ namespace Jalnetro.Components.Documents.Documents
 
                     HighlightWordRange.MoveEndPointByCharacter(DocumentTextRangeEndPoint.Start, textSection.StartIndex);
                     HighlightWordRange.MoveEndPointByCharacter(DocumentTextRangeEndPoint.End, textSection.Length);
-                    HighlightWordRange.HighlightRange(HighlightRangeType.SystemSelection, GetHighlightBackColorFn());
+                    HighlightWordRange.HighlightRange(HighlightRangeType.HighlightRangeBySystemSelection, GetHighlightBackColorFn());
                     break;
             }
         }
@@ -200,29 +194,33 @@ namespace Jalnetro.Components.Documents.Documents
         /// <summary>
         /// Highlight range
         /// </summary>
+        /// <summary>
+        /// The range highlighted is kept, so RemoveRangeHighlight takes off what was put on it.
+        /// </summary>
         public void HighlightRange(HighlightRangeType highlightRangeType, HighlightRangeColor highlightRangeColor, byte R, byte G, byte B)
         {
+            HighlightSelectedRange = CurrentRange;
             switch (highlightRangeType)
             {
-                case HighlightRangeType.SystemSelection:
+                case HighlightRangeType.HighlightRangeBySystemSelection:
                     // Each cast uses "as", so a range lacking that interface gives null and the
                     // call throws.
-                    if (CurrentRange != null)
-                        (CurrentRange as IHighlightRangeBySystemSelection).HighlightRangeBySystemSelection();
+                    if (HighlightSelectedRange != null)
+                        (HighlightSelectedRange as IHighlightRangeBySystemSelection).HighlightRangeBySystemSelection();
                     break;
-                case HighlightRangeType.BackgroundColor:
-                    if (CurrentRange != null)
-                        (CurrentRange as IHighlightRangeByBackgroundColor).HighlightRangeByBackgroundColor(highlightRangeColor);
+                case HighlightRangeType.HighlightRangeBackground:
+                    if (HighlightSelectedRange != null)
+                        (HighlightSelectedRange as IHighlightRangeByBackgroundColor).HighlightRangeByBackgroundColor(highlightRangeColor);
                     break;
-                case HighlightRangeType.FontColor:
-                    if (CurrentRange != null)
-                        (CurrentRange as IHighlightRangebyFontColor).HighlightRangeByFontColor(R, G, B);
+                case HighlightRangeType.HighlightRangeFont:
+                    if (HighlightSelectedRange != null)
+                        (HighlightSelectedRange as IHighlightRangebyFontColor).HighlightRangeByFontColor(R, G, B);
                     break;
-                case HighlightRangeType.BackgroundColorAndFontColor:
-                    if (CurrentRange != null)
+                case HighlightRangeType.HighlightRangeBackgroundAndFont:
+                    if (HighlightSelectedRange != null)
                     {
-                        (CurrentRange as IHighlightRangeByBackgroundColor).HighlightRangeByBackgroundColor(highlightRangeColor);
-                        (CurrentRange as IHighlightRangebyFontColor).HighlightRangeByFontColor(R, G, B);
+                        (HighlightSelectedRange as IHighlightRangeByBackgroundColor).HighlightRangeByBackgroundColor(highlightRangeColor);
+                        (HighlightSelectedRange as IHighlightRangebyFontColor).HighlightRangeByFontColor(R, G, B);
                     }
                     break;
             }
@@ -230,9 +228,9 @@ namespace Jalnetro.Components.Documents.Documents
 
         public void RemoveRangeHighlight()
         {
-            if (CurrentRange != null)
+            if (HighlightSelectedRange != null)
             {
-                CurrentRange.RemoveRangeHighlight();
+                HighlightSelectedRange.RemoveRangeHighlight();
             }
         }
 
@@ -477,8 +475,8 @@ namespace Jalnetro.Components.Documents.Documents
         }
 
         /// <summary>
-        /// Expands the selection range in place to its paragraph and selects it; direction is not
-        /// used.
+        /// Moves the selection range to the next or previous paragraph and selects it; empty when
+        /// there is none.
         /// </summary>
         private TextData GetDifferentRangeFromCaratByParagraph(Direction direction)
         {
@@ -491,7 +489,10 @@ namespace Jalnetro.Components.Documents.Documents
             TextData paragraphTextInfo = new TextData();
 
             IDocumentTextRange<T> range = selectedRange;
-            range.ExpandToParagraph();
+            if (!(direction == Direction.Next ? range.MoveToNextParagraph() : range.MoveToPreviousParagraph()))
+            {
+                return new TextData();
+            }
 
             paragraphTextInfo = GetTextDataFromRange(range);
             int sentenceCount = paragraphTextInfo.Words.Count;
@@ -603,7 +604,7 @@ namespace Jalnetro.Components.Documents.Documents
         public void HighlightCurrentRange()
         {
             HighlightSelectedRange = CurrentRange;
-            HighlightSelectedRange.HighlightRange(HighlightRangeType.BackgroundColor, GetHighlightBackColorFn());
+            HighlightSelectedRange.HighlightRange(HighlightRangeType.HighlightRangeBackground, GetHighlightBackColorFn());
         }
         
         public void HighlightWord(int wordNumber)

@@ -1,6 +1,10 @@
+using System;
+using System.Linq;
 using Microsoft.Office.Interop.PowerPoint;
 using System.Windows.Forms;
+using Jalnetro.Components.Common.Enums;
 using Jalnetro.Components.Documents.API;
+using Jalnetro.Components.Documents.Documents;
 using Office = Microsoft.Office.Core;
 
 namespace Jalnetro.Components.Documents.MSPowerPoint
@@ -287,17 +291,19 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 		}
 
 		/// <summary>
-		/// Start is clamped at zero and end at the text length; start is not kept below end.
+		/// Start is clamped at zero and end at the text length; a start moved past the end drags
+		/// the end along.
 		/// </summary>
 		public void MoveEndPointByCharacter(DocumentTextRangeEndPoint rangeEndPoint, int count)
 		{
-			if (rangeEndPoint == DocumentTextRangeEndPoint.START)
+			if (rangeEndPoint == DocumentTextRangeEndPoint.Start)
 			{
 				_startPoint += count;
 				if(_startPoint < 0)
 				{
 					_startPoint = 0;
 				}
+				_endPoint = Math.Max(_endPoint, _startPoint);
 			}
 			else
 			{
@@ -359,9 +365,9 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 		{
 			// Only ranges of this class can be passed; any other type throws an invalid cast.
 			MSPowerPointDocumentTextRange reference = (MSPowerPointDocumentTextRange)referenceRange;
-			if(rangeEndPoint == DocumentTextRangeEndPoint.START)
+			if(rangeEndPoint == DocumentTextRangeEndPoint.Start)
 			{
-				if(referenceRangeEndPoint == DocumentTextRangeEndPoint.START)
+				if(referenceRangeEndPoint == DocumentTextRangeEndPoint.Start)
 				{
 					_startPoint = reference.Start;
 				}
@@ -373,7 +379,7 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 			}
 			else
 			{
-				if(referenceRangeEndPoint == DocumentTextRangeEndPoint.START)
+				if(referenceRangeEndPoint == DocumentTextRangeEndPoint.Start)
 				{
 					_endPoint = reference.Start;
 				}
@@ -387,7 +393,7 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 
 		public void HighlightRange(Common.Enums.HighlightRangeType highlightType, string highlightColor)
 		{
-			if (highlightType == Common.Enums.HighlightRangeType.SYSTEM_SELECTION)
+			if (highlightType == Common.Enums.HighlightRangeType.HighlightRangeBySystemSelection)
 			{
 				HighlightRangeBySystemSelection();
 			}
@@ -423,6 +429,74 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 		public void Select()
 		{
 			_textRange.Select();
+		}
+
+		public void HighlightWord(int wordNumber)
+		{
+			var word = DocumentBase.FindBookmarkedWord(GetText(), wordNumber);
+			if (word != null)
+			{
+				new MSPowerPointDocumentTextRange(_textRange, _startPoint + word.Index, _startPoint + word.Index + word.Length, _powerPointDocument).HighlightRangeBySystemSelection();
+			}
+		}
+
+		public bool IsTextSelected()
+		{
+			return !AreStartAndEndPointsAtSamePosition();
+		}
+
+		public void RemoveAllHighlights()
+		{
+			RemoveRangeHighlight();
+		}
+
+		public bool IsEndOfDocument()
+		{
+			return IsAtEndOfDocument();
+		}
+
+		public bool IsInternalWindow(IntPtr hWnd)
+		{
+			return _powerPointDocument._powerPointApp.ActiveWindow.HWND == hWnd.ToInt32();
+		}
+
+		/// <summary>
+		/// Widens the span to the word that holds its start; a start outside any word stays as it is.
+		/// </summary>
+		public void ExpandToWord()
+		{
+			var word = new DocumentBase().GetWordInfoFromText(_textRange.Text).LastOrDefault(w => w.StartIndex <= _startPoint);
+			if (word != null && _startPoint <= word.StartIndex + word.Length)
+			{
+				_startPoint = word.StartIndex;
+				_endPoint = word.StartIndex + word.Length;
+			}
+		}
+
+		/// <summary>
+		/// Moves the caret to the start of the next or previous word or sentence of this shape's text;
+		/// a paragraph is a whole text shape.
+		/// </summary>
+		public bool MoveEndPointBySectionType(TextSectionType sectionType, Direction direction)
+		{
+			if (sectionType == TextSectionType.Paragraph)
+			{
+				if (!(direction == Direction.Next ? MoveToNextParagraph() : MoveToPreviousParagraph()))
+				{
+					return false;
+				}
+			}
+			else
+			{
+				int? start = DocumentBase.SectionStartFrom(_textRange.Text, _startPoint, sectionType, direction);
+				if (start == null)
+				{
+					return false;
+				}
+				_startPoint = start.Value;
+			}
+			SetCaratAtStart();
+			return true;
 		}
 	}
 }

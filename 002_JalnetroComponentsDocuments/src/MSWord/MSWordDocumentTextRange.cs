@@ -184,14 +184,14 @@ namespace Jalnetro.Components.Documents.MSWord
 
 		public void HighlightRange(HighlightRangeType highlightType, string highlightColor)
 		{
-			// Types not listed here do nothing; the background choice always uses yellow and is
-			// not recorded for removal.
+			// Types not listed here do nothing; the background choice always uses yellow, saving
+			// the highlights it covers for removal.
 			switch (highlightType)
 			{
-				case HighlightRangeType.SystemSelection:
+				case HighlightRangeType.HighlightRangeBySystemSelection:
 					HighlightRangeBySystemSelection();
 					break;
-				case HighlightRangeType.BackgroundColor:
+				case HighlightRangeType.HighlightRangeBackground:
 					HighlightRangeBackground();
 					break;
 			}
@@ -222,16 +222,16 @@ namespace Jalnetro.Components.Documents.MSWord
 				case HighlightRangeColor.DarkBlue:
 					highlightColor = Word.WdColorIndex.wdDarkBlue;
 					break;
-				case HighlightRangeColor.Gray50:
+				case HighlightRangeColor.DarkGray:
 					highlightColor = Word.WdColorIndex.wdGray50;
 					break;
-				case HighlightRangeColor.Green:
+				case HighlightRangeColor.DarkGreen:
 					highlightColor = Word.WdColorIndex.wdGreen;
 					break;
 				case HighlightRangeColor.DarkYellow:
 					highlightColor = Word.WdColorIndex.wdDarkYellow;
 					break;
-				case HighlightRangeColor.Gray25:
+				case HighlightRangeColor.LightGrey:
 					highlightColor = Word.WdColorIndex.wdGray25;
 					break;
 				case HighlightRangeColor.Pink:
@@ -294,7 +294,7 @@ namespace Jalnetro.Components.Documents.MSWord
 
 		public void HighlightRangeBackground()
 		{
-			_range.HighlightColorIndex = Word.WdColorIndex.wdYellow;
+			HighlightRangeByBackgroundColor(HighlightRangeColor.Yellow);
 		}
 
 		public void RemoveRangeHighlight() 
@@ -598,6 +598,58 @@ namespace Jalnetro.Components.Documents.MSWord
 			Word.Range thisRange = this.TextRange;
 			object wordUnit = Word.WdUnits.wdWord;
 			thisRange.Expand(ref wordUnit);
+		}
+
+		public void HighlightWord(int wordNumber)
+		{
+			var word = Documents.DocumentBase.FindBookmarkedWord(_range.Text, wordNumber);
+			if (word != null)
+			{
+				HighlightWordBySystemSelection(new TextSectionInfo { StartIndex = word.Index, Length = word.Length });
+			}
+		}
+
+		public bool IsTextSelected()
+		{
+			return !AreStartAndEndPointsAtSamePosition();
+		}
+
+		/// <summary>
+		/// Gives back the highlights and font colours that were saved, and leaves the caret at the
+		/// start of the range.
+		/// </summary>
+		public void RemoveAllHighlights()
+		{
+			RemoveRangeHighlight();
+		}
+
+		public bool IsEndOfDocument()
+		{
+			return IsAtEndOfDocument();
+		}
+
+		public bool IsInternalWindow(IntPtr hWnd)
+		{
+			return _range.Application.ActiveWindow.Hwnd == hWnd.ToInt32();
+		}
+
+		/// <summary>
+		/// Collapses the range to its start, moves it to the start of the next or previous section,
+		/// and puts the caret there.
+		/// </summary>
+		public bool MoveEndPointBySectionType(TextSectionType sectionType, Direction direction)
+		{
+			object unit = sectionType == TextSectionType.Word ? Word.WdUnits.wdWord
+				: sectionType == TextSectionType.Sentence ? Word.WdUnits.wdSentence : Word.WdUnits.wdParagraph;
+			object start = Word.WdCollapseDirection.wdCollapseStart;
+			object count = (int)direction;
+			_range.Collapse(ref start);
+			if (_range.Move(ref unit, ref count) == 0)
+			{
+				return false;
+			}
+			_range.Select();
+			return true;
 		}
 	}
 

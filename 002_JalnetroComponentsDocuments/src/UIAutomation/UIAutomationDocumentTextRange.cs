@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Automation.Text;
+using Jalnetro.Components.Documents.Documents;
 using Jalnetro.Components.Common.Enums;
 using Jalnetro.Components.Common.Text;
 using Jalnetro.Components.WindowsAPI;
@@ -27,9 +28,8 @@ namespace Jalnetro.Components.Documents.UIAutomation
 
         public IDocumentTextRange<TextPatternRange> Duplicate()
         {
-             // This wraps the same range object rather than a clone, so moving the copy also moves
-             // this one.
-             return new UIAutomationDocumentTextRange(this.TextRange);
+             // A clone, so moving the copy leaves this one where it is.
+             return new UIAutomationDocumentTextRange(this.TextRange.Clone());
         }
 
         public IDocumentTextRange<TextPatternRange> ExpandToParagraph()
@@ -156,13 +156,13 @@ namespace Jalnetro.Components.Documents.UIAutomation
 
         public void HighlightRange(HighlightRangeType highlightType, string highlightColor)
         {
-            if (highlightType == HighlightRangeType.SystemSelectionHighlight)
+            if (highlightType == HighlightRangeType.HighlightRangeBySystemSelection)
                 this.TextRange.Select();
         }
 
         public void HighlightWord(HighlightWordType highlightType, TextSectionInfo text)
         {
-            if (highlightType == HighlightWordType.SystemSelectionHighlight)
+            if (highlightType == HighlightWordType.HighlightWordBySystemSelection)
                 this.HighlightWordBySystemSelection(text);
         }
 
@@ -183,9 +183,19 @@ namespace Jalnetro.Components.Documents.UIAutomation
            SetCaratAtStart();
         }
 
+        /// <summary>
+        /// Selects the word that bookmark wordNumber marks in this range's text.
+        /// </summary>
         public void HighlightWord(int wordNumber)
         {
-            throw new NotImplementedException();
+            var word = DocumentBase.FindBookmarkedWord(GetText(), wordNumber);
+            if (word == null)
+                return;
+            TextPatternRange wordRange = this.TextRange.Clone();
+            wordRange.MoveEndpointByRange(TextPatternRangeEndpoint.End, wordRange, TextPatternRangeEndpoint.Start);
+            wordRange.MoveEndpointByUnit(TextPatternRangeEndpoint.End, TextUnit.Character, word.Index + word.Length);
+            wordRange.MoveEndpointByUnit(TextPatternRangeEndpoint.Start, TextUnit.Character, word.Index);
+            wordRange.Select();
         }
 
         public bool IsTextSelected()
@@ -195,14 +205,17 @@ namespace Jalnetro.Components.Documents.UIAutomation
             return this.TextRange?.CompareEndpoints(TextPatternRangeEndpoint.Start, this.TextRange, TextPatternRangeEndpoint.End) != 0;
         }
 
+        /// <summary>
+        /// Highlights here are selections, so taking them off leaves the caret at the start.
+        /// </summary>
         public void RemoveAllHighlights()
         {
-            throw new NotImplementedException();
+            RemoveRangeHighlight();
         }
 
         public bool IsEndOfDocument()
         {
-            throw new NotImplementedException();
+            return IsAtEndOfDocument();
         }
 
         public void Select()
@@ -217,12 +230,37 @@ namespace Jalnetro.Components.Documents.UIAutomation
 
         public bool IsInternalWindow(IntPtr hWnd)
         {
-            throw new NotImplementedException();
+            return this.TextRange.GetEnclosingElement().Current.NativeWindowHandle == hWnd.ToInt32();
         }
 
+        /// <summary>
+        /// Collapses the range to its start, moves it by one unit, and selects it.
+        /// </summary>
         public bool MoveEndPointBySectionType(TextSectionType sectionType, Direction direction)
         {
-            throw new NotImplementedException();
+            TextUnit unit = sectionType == TextSectionType.Word ? TextUnit.Word : TextUnit.Paragraph;
+            int count = (int)direction;
+            if (sectionType == TextSectionType.Sentence)
+            {
+                // UI Automation has no sentence unit: the sentences come from the paragraph's text,
+                // and past its first or last one the range moves on by paragraph.
+                TextPatternRange paragraph = this.TextRange.Clone();
+                paragraph.ExpandToEnclosingUnit(TextUnit.Paragraph);
+                string paragraphText = paragraph.GetText(-1);
+                paragraph.MoveEndpointByRange(TextPatternRangeEndpoint.End, this.TextRange, TextPatternRangeEndpoint.Start);
+                int caret = paragraph.GetText(-1).Length;
+                int? sentenceStart = DocumentBase.SectionStartFrom(paragraphText, caret, sectionType, direction);
+                if (sentenceStart != null)
+                {
+                    unit = TextUnit.Character;
+                    count = sentenceStart.Value - caret;
+                }
+            }
+            this.TextRange.MoveEndpointByRange(TextPatternRangeEndpoint.End, this.TextRange, TextPatternRangeEndpoint.Start);
+            if (this.TextRange.Move(unit, count) == 0)
+                return false;
+            this.TextRange.Select();
+            return true;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
     /// Document backed by the UI Automation COM client; it follows the focused element rather than
     /// being fixed to the window handle.
     /// </summary>
-    internal class UIAutomationCOMDocument : IDocument<IUIAutomationElement>
+    internal class UIAutomationCOMDocument : IDocument<IUIAutomationTextRange>
     {
         private IUIAutomation _UIAutomation;
 
@@ -65,7 +65,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
             return true;
         }
 
-        public IDocumentTextRange<IUIAutomationElement> TextRangeFromSelection(bool newDocument)
+        public IDocumentTextRange<IUIAutomationTextRange> TextRangeFromSelection(bool newDocument)
         {
             var processId = Process.GetCurrentProcess().Id;
 
@@ -98,13 +98,12 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
                 return null;
             IUIAutomationTextRangeArray selArray = textPattern.GetSelection();
             IUIAutomationTextRange txtRange = selArray.GetElement(0);            
-            // Cast through object because the range type implements the interface for text ranges
-            // rather than elements.
-            return (IDocumentTextRange<IUIAutomationElement>)(object)new UIAutomationCOMDocumentTextRange(txtRange, _windowHandle);
+            // The document and its ranges are both over text ranges, so no cast is needed.
+            return new UIAutomationCOMDocumentTextRange(txtRange, _windowHandle);
         }
         public bool IsTextSelected(IntPtr activeChildWindow)
         {
-            IDocumentTextRange<IUIAutomationElement> range = this.TextRangeFromSelection(true);
+            IDocumentTextRange<IUIAutomationTextRange> range = this.TextRangeFromSelection(true);
             if(range != null)
                 return range.IsTextSelected();
             return false;

@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using Interop.UIAutomationClient;
+using Jalnetro.Components.Documents.Documents;
 using Jalnetro.Components.Common.Enums;
 using Jalnetro.Components.Common.Text;
 using Jalnetro.Components.WindowsAPI;
@@ -174,7 +175,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
 
         public void HighlightRange(HighlightRangeType highlightType, string highlightColor)
         {
-            if (highlightType == HighlightRangeType.SystemSelectionHighlight)
+            if (highlightType == HighlightRangeType.HighlightRangeBySystemSelection)
                 this._range.Select();
         }
 
@@ -186,23 +187,37 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
            SetCaratAtStart();
         }
 
+        /// <summary>
+        /// Selects the word that bookmark wordNumber marks in this range's text.
+        /// </summary>
         public void HighlightWord(int wordNumber)
         {
-            throw new NotImplementedException();
-        }
-        public bool IsTextSelected()
-        {
-            throw new NotImplementedException();
+            var word = DocumentBase.FindBookmarkedWord(GetText(), wordNumber);
+            if (word == null)
+                return;
+            _highlightWordRange = this._range.Clone();
+            _highlightWordRange.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, _highlightWordRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start);
+            _highlightWordRange.MoveEndpointByUnit(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, TextUnit.TextUnit_Character, word.Index + word.Length);
+            _highlightWordRange.MoveEndpointByUnit(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, TextUnit.TextUnit_Character, word.Index);
+            _highlightWordRange.Select();
         }
 
+        public bool IsTextSelected()
+        {
+            return !AreStartAndEndPointsAtSamePosition();
+        }
+
+        /// <summary>
+        /// Highlights here are selections, so taking them off leaves the caret at the start.
+        /// </summary>
         public void RemoveAllHighlights()
         {
-            throw new NotImplementedException();
+            RemoveRangeHighlight();
         }
 
         public bool IsEndOfDocument()
         {
-            throw new NotImplementedException();
+            return IsAtEndOfDocument();
         }
 
         public void Select()
@@ -217,12 +232,37 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
 
         public bool IsInternalWindow(IntPtr hWnd)
         {
-            throw new NotImplementedException();
+            return _handle == hWnd;
         }
 
+        /// <summary>
+        /// Collapses the range to its start, moves it by one unit, and selects it.
+        /// </summary>
         public bool MoveEndPointBySectionType(TextSectionType sectionType, Direction direction)
         {
-            throw new NotImplementedException();
+            TextUnit unit = sectionType == TextSectionType.Word ? TextUnit.TextUnit_Word : TextUnit.TextUnit_Paragraph;
+            int count = (int)direction;
+            if (sectionType == TextSectionType.Sentence)
+            {
+                // UI Automation has no sentence unit: the sentences come from the paragraph's text,
+                // and past its first or last one the range moves on by paragraph.
+                IUIAutomationTextRange paragraph = this._range.Clone();
+                paragraph.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
+                string paragraphText = paragraph.GetText(-1);
+                paragraph.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start);
+                int caret = paragraph.GetText(-1).Length;
+                int? sentenceStart = DocumentBase.SectionStartFrom(paragraphText, caret, sectionType, direction);
+                if (sentenceStart != null)
+                {
+                    unit = TextUnit.TextUnit_Character;
+                    count = sentenceStart.Value - caret;
+                }
+            }
+            this._range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start);
+            if (this._range.Move(unit, count) == 0)
+                return false;
+            this._range.Select();
+            return true;
         }
     }
 }
