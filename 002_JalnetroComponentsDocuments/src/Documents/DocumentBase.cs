@@ -102,7 +102,7 @@ namespace Jalnetro.Components.Documents.Documents
 			// A sentence ends at ".", "!" or "?" unless the dot belongs to a listed abbreviation.
 			// Otherwise it runs to a line break or to the end of the text.
 			Regex pr = new Regex(
-											@"((?:[^\r\n.!?]|(?:" + abbreviationsRegex + @"))+[.!?])|([^\r\n]+[\r\n]+)|([^\r\n]+$)",
+											@"((?:(?:" + abbreviationsRegex + @")|[^\r\n.!?])+[.!?])|([^\r\n]+[\r\n]+)|([^\r\n]+$)",
 										// Using RegexOptions.Singleline means '.' == '[.\r\n]' which breaks the regex
 										RegexOptions.None);
 
@@ -162,7 +162,7 @@ namespace Jalnetro.Components.Documents.Documents
 				Regex wordReg = new Regex(singleWordRegex);
 				MatchCollection wordMatches = wordReg.Matches(sText);
 				// Match things like "Mr.Jones" as one word.
-				Regex abbreviationsReg = new Regex(abbreviationsRegex);
+				Regex abbreviationsReg = new Regex(abbreviationsRegex + @"\w*");
 				MatchCollection abbreviationsMatches = abbreviationsReg.Matches(sText);
 
 				TextSectionInfo item = null;

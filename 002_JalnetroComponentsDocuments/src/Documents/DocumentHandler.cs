@@ -27,6 +27,7 @@ namespace Jalnetro.Components.Documents.Documents
         protected IDocumentTextRange<T> CurrentRange => _document.TextRangeFromSelection(false);
         protected virtual IDocumentTextRange<T> HighlightWordRange { get; set; }
         protected virtual IDocumentTextRange<T> HighlightSelectedRange { get; set; }
+        private IDocumentTextRange<T> _sectionRange;
         public string Name { get; private set; }
         private readonly ILogger Logger = Jalnetro.Components.Logger.Logger.Current.Get(typeof(DocumentHandler<T>));
         /// <summary>
@@ -175,10 +176,15 @@ namespace Jalnetro.Components.Documents.Documents
             {
                 // Other highlight types are ignored here.
                 case HighlightWordType.HighlightWordBySystemSelection:
-                    // Collapses the current range to its start, then offsets by the word's start
-                    // and extends by its length; StartIndex is relative to the range start. Start
-                    // 4, length 3 highlights characters 4 to 6.
-                    HighlightWordRange = CurrentRange;
+                    // Collapses a copy of the section's range to its start, then offsets by the
+                    // word's start and extends by its length; StartIndex is relative to the section
+                    // start. Start 4, length 3 highlights characters 4 to 6. The section's range is
+                    // the selection until its first word is selected, so it is kept from then on.
+                    if (textSection.Id == 1 || _sectionRange == null)
+                    {
+                        _sectionRange = CurrentRange;
+                    }
+                    HighlightWordRange = _sectionRange.Duplicate();
                     HighlightWordRange.SetEndPoint(
                         DocumentTextRangeEndPoint.End,
                         HighlightWordRange,
@@ -588,6 +594,7 @@ namespace Jalnetro.Components.Documents.Documents
                 {
                     selectedRange.MoveEndPointByCharacter(DocumentTextRangeEndPoint.Start,
                                                     currentSentenceInfo.Text.Length - retVal.Text.Length);
+                    selectedRange.Select();
                 }
 
                 return retVal;

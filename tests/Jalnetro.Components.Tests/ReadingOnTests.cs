@@ -1,0 +1,57 @@
+using Jalnetro.Components.Documents;
+using Xunit;
+
+namespace Jalnetro.Components.Tests
+{
+    public class ReadingOnTests
+    {
+        [Fact]
+        public void NextAndPreviousSentenceMoveTheSelectionAndStopAtTheEnd()
+        {
+            var word = new WordDocumentFixture();
+            word.Select(0, 0);
+
+            Assert.Equal("He sat down.", word.Handler.GetNextSectionFromCarat(SelectionType.Sentence, false).Text);
+            Assert.Equal("The end came.", word.Handler.GetNextRange(SelectionType.Sentence, false));
+            Assert.Null(word.Handler.GetNextRange(SelectionType.Sentence, false));
+            Assert.Equal("The end came.", word.Selected);
+            Assert.Equal("He sat down.", word.Handler.GetPreviousSectionFromCarat(SelectionType.Sentence, false).Text);
+            Assert.Equal("He sat down.", word.Selected);
+        }
+
+        [Fact]
+        public void NextAndPreviousParagraphMoveByParagraph()
+        {
+            var word = new WordDocumentFixture();
+            word.Select(21, 21);
+
+            Assert.Equal("The end came.\r", word.Handler.GetNextSectionFromCarat(SelectionType.Paragraph, false).Text);
+            Assert.Null(word.Handler.GetNextSectionFromCarat(SelectionType.Paragraph, false).Text);
+            Assert.Equal("Dr.Smith arrived. He sat down.\r", word.Handler.GetPreviousSectionFromCarat(SelectionType.Paragraph, false).Text);
+            Assert.Equal("Dr.Smith arrived. He sat down.\r", word.Selected);
+        }
+
+        [Fact]
+        public void CaretToSentenceEndReadsFromTheCaretWord()
+        {
+            var word = new WordDocumentFixture();
+            word.Select(21, 21);
+
+            var textData = word.Handler.GetTextFromCaratToSentEnd();
+
+            Assert.Equal("sat down.", textData.Text);
+            Assert.Equal(new[] { "sat", "down" }, textData.Words.ConvertAll(w => w.Text));
+            Assert.Equal("sat down.", word.Selected);
+        }
+
+        [Fact]
+        public void ReadingOnNeedsContinuousReading()
+        {
+            var word = new WordDocumentFixture(SpeechIntegrationFeatures.None);
+            word.Select(0, 0);
+
+            Assert.Null(word.Handler.GetNextRange(SelectionType.Sentence, true));
+            Assert.Equal(0, word.Document.Application.Selection.End);
+        }
+    }
+}
