@@ -51,6 +51,7 @@ namespace Jalnetro.Components.Documents.Documents
 			var next = direction == Direction.Next ? starts.Where(start => start > position) : starts.Where(start => start < position).Reverse();
 			return next.Any() ? next.First() : (int?)null;
 		}
+
 		/// <summary>
 		/// A word may start with a currency sign and end with a percent sign, as in "$5" or "20%".
 		/// </summary>

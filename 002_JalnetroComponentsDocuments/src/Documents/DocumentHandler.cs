@@ -198,10 +198,8 @@ namespace Jalnetro.Components.Documents.Documents
         }
 
         /// <summary>
-        /// Highlight range
-        /// </summary>
-        /// <summary>
-        /// The range highlighted is kept, so RemoveRangeHighlight takes off what was put on it.
+        /// Highlight range; the range highlighted is kept, so RemoveRangeHighlight takes off what
+        /// was put on it.
         /// </summary>
         public void HighlightRange(HighlightRangeType highlightRangeType, HighlightRangeColor highlightRangeColor, byte R, byte G, byte B)
         {
