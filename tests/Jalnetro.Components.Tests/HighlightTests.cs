@@ -52,5 +52,25 @@ namespace Jalnetro.Components.Tests
             word.Handler.HighlightWord(HighlightWordType.HighlightWordBySystemSelection, sentence.Words[2]);
             Assert.Equal("down", word.Selected);
         }
+
+        [Fact]
+        public void PowerPointWordTrackingSelectsEachWordOfTheSpanRead()
+        {
+            var powerPoint = new PowerPointDocumentFixture();
+            powerPoint.Select(0, 0);
+            var sentence = powerPoint.Handler.GetSectionFromCarat(SelectionType.Sentence);
+
+            foreach (var word in sentence.Words)
+            {
+                powerPoint.Handler.HighlightWord(HighlightWordType.HighlightWordBySystemSelection, word);
+                Assert.Equal(word.Text, powerPoint.Selected);
+            }
+            Assert.Equal(new[] { "Slides", "teach", "well" }, sentence.Words.ConvertAll(w => w.Text));
+
+            powerPoint.Select(19, 15);
+            powerPoint.Handler.HighlightCurrentRange();
+            powerPoint.Handler.HighlightWord(2);
+            Assert.Equal("help", powerPoint.Selected);
+        }
     }
 }

@@ -15,8 +15,23 @@ namespace Jalnetro.Components.Tests
             Assert.Equal("The end came.", word.Handler.GetNextRange(SelectionType.Sentence, false));
             Assert.Null(word.Handler.GetNextRange(SelectionType.Sentence, false));
             Assert.Equal("The end came.", word.Selected);
-            Assert.Equal("He sat down.", word.Handler.GetPreviousSectionFromCarat(SelectionType.Sentence, false).Text);
+            Assert.Equal("He sat down.", word.Handler.GetPreviousRange(SelectionType.Sentence, false));
             Assert.Equal("He sat down.", word.Selected);
+        }
+
+        [Fact]
+        public void PowerPointReadsOnFromShapeToShapeAndBack()
+        {
+            var powerPoint = new PowerPointDocumentFixture();
+            powerPoint.Select(0, 0);
+
+            Assert.Equal("Notes help too.", powerPoint.Handler.GetNextRange(SelectionType.Sentence, false));
+            Assert.Equal("Notes help too.", powerPoint.Selected);
+            Assert.Equal("Second slide here.", powerPoint.Handler.GetNextRange(SelectionType.Sentence, false));
+            Assert.Equal("Second slide here.", powerPoint.Selected);
+            Assert.Null(powerPoint.Handler.GetNextRange(SelectionType.Sentence, false));
+            Assert.Equal("Notes help too.", powerPoint.Handler.GetPreviousRange(SelectionType.Sentence, false));
+            Assert.Equal("Notes help too.", powerPoint.Selected);
         }
 
         [Fact]

@@ -641,8 +641,23 @@ namespace Jalnetro.Components.Documents.Documents
             return HighlightSelectedRange?.IsEndOfDocument() ?? true;
         }
 
+        /// <summary>
+        /// Returns plain or bookmarked text per forSpeaking; errors are logged and give null.
+        /// </summary>
         public string GetPreviousRange(SelectionType selectionType, bool forSpeaking)
         {
+            try
+            {
+                var textData = GetPreviousSectionFromCarat(selectionType, forSpeaking);
+                if ((textData != null) && !string.IsNullOrEmpty(textData.Text))
+                {
+                    return textData.Text;
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("Error while getting the previous sentence range.", ex);
+            }
             return null;
         }
 

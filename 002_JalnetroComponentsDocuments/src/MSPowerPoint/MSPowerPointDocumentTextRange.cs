@@ -129,36 +129,18 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 		}
 
 		/// <summary>
-		/// A zero-length range is a caret, so the whole frame text is kept and the caret becomes an
-		/// empty span. PowerPoint Start is one-based, so a caret at Start 5 gives start and end 4.
+		/// The whole frame text is kept and the range becomes a span in it; a zero-length range is a
+		/// caret, an empty span. PowerPoint Start is one-based, so a caret at Start 5 gives start and
+		/// end 4, and Start 3 with Length 4 gives start 2 and end 6.
 		/// </summary>
 		public MSPowerPointDocumentTextRange(Microsoft.Office.Interop.PowerPoint.TextRange textRange, MSPowerPointDocument powerPointDocument)
 		{
-			if (textRange.Length == 0)
-			{
-				// Assumes the parent of a text range is its TextFrame; any other parent makes this
-				// cast throw.
-				_textRange = ((TextFrame)textRange.Parent).TextRange;
-				_startPoint = textRange.Start - 1;
-				_endPoint = _startPoint;
-				_powerPointDocument = powerPointDocument;
-			}
-			else
-			{
-				_textRange = textRange;
-				_startPoint = textRange.Start;
-				// A nonzero start gets an extra character on the end. For Start 3 and Length 4 the
-				// end is 8.
-				if (_startPoint != 0)
-				{
-					_endPoint = _startPoint + 1 + textRange.Length;
-				}
-				else
-				{
-					_endPoint = _startPoint + textRange.Length;
-				}
-				_powerPointDocument = powerPointDocument;
-			}
+			// Assumes the parent of a text range is its TextFrame; any other parent makes this
+			// cast throw.
+			_textRange = ((TextFrame)textRange.Parent).TextRange;
+			_startPoint = textRange.Start - 1;
+			_endPoint = _startPoint + textRange.Length;
+			_powerPointDocument = powerPointDocument;
 		}
 
 		public MSPowerPointDocumentTextRange(Microsoft.Office.Interop.PowerPoint.TextRange textRange, int startPoint, int endPoint, MSPowerPointDocument powerPointDocument)
@@ -428,7 +410,7 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 
 		public void Select()
 		{
-			_textRange.Select();
+			HighlightRangeBySystemSelection();
 		}
 
 		public void HighlightWord(int wordNumber)
@@ -474,8 +456,9 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 		}
 
 		/// <summary>
-		/// Moves the caret to the start of the next or previous word or sentence of this shape's text;
-		/// a paragraph is a whole text shape.
+		/// Moves the caret to the start of the next or previous word or sentence. Past the last one of
+		/// this shape it goes to the start of the next shape with text, and before the first one to
+		/// the last word or sentence of the previous shape with text; a paragraph is a whole text shape.
 		/// </summary>
 		public bool MoveEndPointBySectionType(TextSectionType sectionType, Direction direction)
 		{
@@ -491,7 +474,11 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 				int? start = DocumentBase.SectionStartFrom(_textRange.Text, _startPoint, sectionType, direction);
 				if (start == null)
 				{
-					return false;
+					if (!(direction == Direction.Next ? MoveToNextParagraph() : MoveToPreviousParagraph()))
+					{
+						return false;
+					}
+					start = direction == Direction.Next ? 0 : DocumentBase.SectionStartFrom(_textRange.Text, _endPoint, sectionType, direction) ?? 0;
 				}
 				_startPoint = start.Value;
 			}
