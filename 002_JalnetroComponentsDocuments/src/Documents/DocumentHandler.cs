@@ -641,34 +641,24 @@ namespace Jalnetro.Components.Documents.Documents
             return HighlightSelectedRange?.IsEndOfDocument() ?? true;
         }
 
-        /// <summary>
-        /// Returns plain or bookmarked text per forSpeaking; errors are logged and give null.
-        /// </summary>
         public string GetPreviousRange(SelectionType selectionType, bool forSpeaking)
         {
-            try
-            {
-                var textData = GetPreviousSectionFromCarat(selectionType, forSpeaking);
-                if ((textData != null) && !string.IsNullOrEmpty(textData.Text))
-                {
-                    return textData.Text;
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.Error("Error while getting the previous sentence range.", ex);
-            }
-            return null;
+            return GetDifferentRange(Direction.Previous, selectionType, forSpeaking);
+        }
+
+        public string GetNextRange(SelectionType selectionType, bool forSpeaking)
+        {
+            return GetDifferentRange(Direction.Next, selectionType, forSpeaking);
         }
 
         /// <summary>
         /// Returns plain or bookmarked text per forSpeaking; errors are logged and give null.
         /// </summary>
-        public string GetNextRange(SelectionType selectionType, bool forSpeaking)
+        private string GetDifferentRange(Direction direction, SelectionType selectionType, bool forSpeaking)
         {
             try
             {
-                var textData = GetNextSectionFromCarat(selectionType, forSpeaking);
+                var textData = GetDifferentRangeFromCarat(direction, selectionType, forSpeaking);
                 if ((textData != null) && !string.IsNullOrEmpty(textData.Text))
                 {
                     return textData.Text;
@@ -676,7 +666,7 @@ namespace Jalnetro.Components.Documents.Documents
             }
             catch (Exception ex)
             {
-                Logger.Error("Error while getting the next sentence range.", ex);
+                Logger.Error($"Error while getting the {direction.ToString().ToLowerInvariant()} sentence range.", ex);
             }
             return null;
         }
