@@ -532,8 +532,9 @@ namespace Microsoft.Office.Interop.Word
         }
 
         /// <summary>
-        /// Looks forward from the end of the range for the next run of text with the formatting
-        /// asked for, and moves the range onto it; false, with the range unchanged, when none is left.
+        /// Looks forward from the end of the range, or back from its start when Forward is false,
+        /// for the nearest run of text with the formatting asked for, and moves the range onto it;
+        /// false, with the range unchanged, when none is left.
         /// </summary>
         public bool ExecuteOld(ref object FindText, ref object MatchCase, ref object MatchWholeWord, ref object MatchWildcards, ref object MatchSoundsLike, ref object MatchAllWordForms, ref object Forward, ref object Wrap, ref object Format, ref object ReplaceWith, ref object Replace)
         {
@@ -541,6 +542,19 @@ namespace Microsoft.Office.Interop.Word
             Func<int, bool> matches = i =>
                 (Highlight == Document.Mixed || (document.Highlights[i] != 0) == (Highlight != 0))
                 && (Font.SearchedColorIndex == null || Document.ColorIndexOf(document.FontColors[i]) == Font.SearchedColorIndex);
+            if (Forward is false)
+            {
+                int runEnd = _range.Start;
+                while (runEnd > 0 && !matches(runEnd - 1))
+                    runEnd--;
+                if (runEnd == 0)
+                    return false;
+                int runStart = runEnd;
+                while (runStart > 0 && matches(runStart - 1))
+                    runStart--;
+                _range.SetRange(runStart, runEnd);
+                return true;
+            }
             int start = _range.End;
             while (start < document.Text.Length && !matches(start))
                 start++;

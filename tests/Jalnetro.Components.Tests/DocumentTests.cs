@@ -75,6 +75,9 @@ namespace Jalnetro.Components.Tests
             var handler = new DocumentHandler<PowerPoint.TextRange>(evArgs, "PowerPoint", document, WordDocumentFixture.AllFeatures);
             document._powerPointApp = application;
 
+            // Asking whether text is selected leaves the view on the first slide; reading walks on.
+            Assert.False(handler.IsTextSelected(IntPtr.Zero));
+            Assert.Equal(1, ((PowerPoint.Slide)application.ActiveWindow.View.Slide).SlideIndex);
             Assert.Equal("Second slide.", handler.GetSectionFromCarat(SelectionType.Sentence).Text);
             Assert.Equal(2, ((PowerPoint.Slide)application.ActiveWindow.View.Slide).SlideIndex);
         }

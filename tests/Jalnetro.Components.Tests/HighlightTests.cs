@@ -36,6 +36,16 @@ namespace Jalnetro.Components.Tests
             word.Handler.RemoveRangeHighlight();
 
             Assert.Equal(255, word.Document.Range(18, 30).Font.TextColor.RGB);
+
+            // A range that mixes colours gets each coloured span back: "mith" and "He sat" red.
+            word.Document.Range(0, 8).Font.TextColor.RGB = 255;
+            word.Select(4, 24);
+            word.Handler.HighlightRange(HighlightRangeType.HighlightRangeFont, HighlightRangeColor.None, 0, 128, 255);
+            word.Handler.RemoveRangeHighlight();
+
+            Assert.Equal(255, word.Document.Range(0, 8).Font.TextColor.RGB);
+            Assert.Equal(Word.WdColor.wdColorAutomatic, word.Document.Range(8, 18).Font.Color);
+            Assert.Equal(255, word.Document.Range(18, 30).Font.TextColor.RGB);
         }
 
         [Fact]

@@ -44,6 +44,12 @@ namespace Jalnetro.Components.Tests
             Assert.Null(word.Handler.GetNextSectionFromCarat(SelectionType.Paragraph, false).Text);
             Assert.Equal("Dr.Smith arrived. He sat down.\r", word.Handler.GetPreviousSectionFromCarat(SelectionType.Paragraph, false).Text);
             Assert.Equal("Dr.Smith arrived. He sat down.\r", word.Selected);
+
+            // From inside the first or last paragraph there is no paragraph before or after it.
+            word.Select(5, 5);
+            Assert.Null(word.Handler.GetPreviousSectionFromCarat(SelectionType.Paragraph, false).Text);
+            word.Select(35, 35);
+            Assert.Null(word.Handler.GetNextSectionFromCarat(SelectionType.Paragraph, false).Text);
         }
 
         [Fact]

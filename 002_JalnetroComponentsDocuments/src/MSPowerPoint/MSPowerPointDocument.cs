@@ -61,7 +61,7 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 						if (Core.AccessibleObjectFromWindow(_windowHandle, windowChild, ref iid, ref documentWindowObject) >= 0)
 						{
 							_powerPointApp = ((Microsoft.Office.Interop.PowerPoint.DocumentWindow)documentWindowObject).Application;
-							_presentation = _powerPointApp.ActivePresentation;
+							_presentation = _powerPointApp.Presentations.Count > 0 ? _powerPointApp.ActivePresentation : null;
 						}
 						// If the call failed on the first attempt, _powerPointApp is still null
 						// here; the exception is caught and logged, and false is returned.
@@ -99,6 +99,13 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 
 			if (textRange == null)
 			{
+				// A fresh look at the selection alone (newDocument), as IsTextSelected and
+				// RemoveRangeHighlight take, finds no text and leaves the view where it is.
+				if (newDocument)
+				{
+					return null;
+				}
+
 				// With no text selected, goes through the slides from the current one onward and
 				// returns the first shape with text, moving the view forward as it goes.
 				while (true)

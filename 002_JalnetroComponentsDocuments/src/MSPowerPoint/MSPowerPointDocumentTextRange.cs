@@ -402,7 +402,7 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 		/// </summary>
 		public void RemoveRangeHighlight()
 		{
-			if (_powerPointDocument.TextRangeFromSelection(false) != null && _powerPointDocument.TextRangeFromSelection(false).GetText().Length > 0)
+			if (_powerPointDocument.TextRangeFromSelection(true) != null && _powerPointDocument.TextRangeFromSelection(true).GetText().Length > 0)
 			{
 				SetCaratAtStart();
 			}

@@ -56,7 +56,7 @@ namespace Jalnetro.Components.Documents.MSWord
                         if (status >= 0)
                         {
                             _MSWordApp = ((Microsoft.Office.Interop.Word.Window)wordObject).Application;
-                            _MSWordDoc = _MSWordApp.ActiveDocument;
+                            _MSWordDoc = _MSWordApp.Documents.Count > 0 ? _MSWordApp.ActiveDocument : null;
                         }
                         if (_MSWordApp.Documents.Count > 0)
                         {

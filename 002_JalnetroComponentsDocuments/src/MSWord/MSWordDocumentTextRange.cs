@@ -51,9 +51,8 @@ namespace Jalnetro.Components.Documents.MSWord
 			// Character 7 is the end-of-cell mark Word puts in table text; trailing marks are
 			// dropped so a cell reads as plain text.
 			returnText = returnText?.TrimEnd(new char[] { (char)7 });
-			// Marks still inside the text after trimming are removed only when found past index 1;
-			// a mark at index 0 or 1 stays in the string.
-			if (returnText?.IndexOf((char)7)>1)
+			// Marks still inside the text after trimming are removed wherever they stand.
+			if (returnText?.IndexOf((char)7)>=0)
 			{
 				returnText = returnText.Replace(((char)7).ToString(),"");
 			}
@@ -104,11 +103,11 @@ namespace Jalnetro.Components.Documents.MSWord
 
 		public bool MoveToNextParagraph()
 		{
-			// The old start is kept so callers can tell whether the move did anything; at the last
-			// paragraph the range ends up where it began and false is returned.
-			Word.Range previousRange = _range.Duplicate;
+			// The paragraph's start is kept so callers can tell whether the move did anything; at
+			// the last paragraph the range ends up on it again and false is returned.
 			object wdUnits = Word.WdUnits.wdParagraph;
 			_range.Expand(ref wdUnits);
+			Word.Range previousRange = _range.Duplicate;
 			// Collapse to the paragraph end, step one character past the mark, then expand again
 			// so the range covers the whole following paragraph.
 			_range.SetRange(_range.End, _range.End);
@@ -123,9 +122,9 @@ namespace Jalnetro.Components.Documents.MSWord
 
 		public bool MoveToPreviousParagraph()
 		{
-			Word.Range previousRange = _range.Duplicate;
 			object wdUnits = Word.WdUnits.wdParagraph;
 			_range.Expand(ref wdUnits);
+			Word.Range previousRange = _range.Duplicate;
 			object number = 1;
 			// Collapse direction 1 is the start, so stepping back one character lands in the
 			// previous paragraph before expanding.
@@ -359,8 +358,8 @@ namespace Jalnetro.Components.Documents.MSWord
 				object character = Word.WdUnits.wdCharacter;
 				object one = 1;
 				working.Collapse(ref startToEndDirection);
-				// The search starts one character after the range and does not wrap, so each match
-				// is found through the later spans.
+				// The search goes back (the seventh argument, Forward, is false) from one character
+				// after the range and does not wrap, so the spans are found from the range's end.
 				working.Move(ref character, ref one);
 				working.Find.ClearFormatting();
 
@@ -369,7 +368,7 @@ namespace Jalnetro.Components.Documents.MSWord
 
 				object missing = Type.Missing;
 				object matchCase = false;
-				int lastEnd = -1;
+				int lastEnd = _range.End;
 				while (working.Find.ExecuteOld(ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref matchCase, ref missing, ref missing, ref missing, ref missing))
 				{
 					if (working.End < _range.End)
@@ -402,8 +401,7 @@ namespace Jalnetro.Components.Documents.MSWord
 
 					startToEndDirection = Word.WdCollapseDirection.wdCollapseStart;
 					backColorRange.Collapse(ref startToEndDirection);
-					object startPosition = _range.Start;
-					backColorRange.Move(ref character, ref startPosition);
+					backColorRange.Move(ref character, ref one);
 
 					int backColorRGB = backColorRange.Font.TextColor.RGB;
 					MSWordExistingFontColors thisFontColor = new MSWordExistingFontColors();
@@ -419,8 +417,7 @@ namespace Jalnetro.Components.Documents.MSWord
 
 					startToEndDirection = Word.WdCollapseDirection.wdCollapseStart;
 					backColorRange.Collapse(ref startToEndDirection);
-					object startPosition = _range.Start;
-					backColorRange.Move(ref character, ref startPosition);
+					backColorRange.Move(ref character, ref one);
 
 					int backColorRGB = backColorRange.Font.TextColor.RGB;
 					MSWordExistingFontColors thisFontColor = new MSWordExistingFontColors();

@@ -29,8 +29,8 @@ namespace Jalnetro.Components.Documents.UIAutomation
             if (this.IsWindowElementValid())
             {
                 this.StartListeningToEvents();
-                // Subscribed only when the window element is valid, but Initialise returns true
-                // either way, so callers cannot tell whether close events will arrive.
+                // Subscribed only when the window element is valid; otherwise Initialise returns
+                // false, as no close events will arrive.
                 WindowClosed += (sender, args) =>
                 {
                     this.Dispose();
@@ -38,8 +38,9 @@ namespace Jalnetro.Components.Documents.UIAutomation
                     // window handle in place of the event arguments.
                     WindowClosedHandler.Invoke(sender, _windowHandle);
                 };
+                return true;
             }
-            return true;
+            return false;
         }
 
         public bool IsTextSelected(IntPtr activeChildWindow)
@@ -52,22 +53,21 @@ namespace Jalnetro.Components.Documents.UIAutomation
             // applications only report their selection once they have focus.
             System.Threading.Thread.Sleep(100);
             IDocumentTextRange<TextPatternRange> txtSelectionRange = this.TextRangeFromSelection(true);
-            return txtSelectionRange.IsTextSelected();
+            return txtSelectionRange != null && txtSelectionRange.IsTextSelected();
         }
 
         public IDocumentTextRange<TextPatternRange> TextRangeFromSelection(bool newDocument)
         {
             //Get the TextPatternRange from the current TextSelection provider
             PropertyCondition condition = new PropertyCondition(AutomationElement.IsTextPatternAvailableProperty, true);
-            // Get the selection range from the current backgound window
-            var currentElement = _automationRootElement.FindAll(TreeScope.Element, condition)[0];
-            // Indexing the first match throws if the root element does not expose the text
-            // pattern, so this method is only usable on windows that do.
-            var pattern = currentElement.GetCurrentPattern(TextPattern.Pattern) as TextPattern;
-            var sel = pattern.GetSelection();
+            // Get the selection range from the current backgound window, or from the first control
+            // in it that holds the text; null when there is none, or it has no selection.
+            var currentElement = _automationRootElement.FindFirst(TreeScope.Subtree, condition);
+            var pattern = currentElement?.GetCurrentPattern(TextPattern.Pattern) as TextPattern;
+            var sel = pattern?.GetSelection();
             // Only the first selection range is used; with several disjoint selections the rest
             // are ignored, and newDocument has no effect here.
-            return new UIAutomationDocumentTextRange(sel[0]);
+            return sel?.Length > 0 ? new UIAutomationDocumentTextRange(sel[0]) : null;
         }
     }
 }

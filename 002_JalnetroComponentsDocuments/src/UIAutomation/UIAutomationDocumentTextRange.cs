@@ -87,9 +87,10 @@ namespace Jalnetro.Components.Documents.UIAutomation
         /// <returns>True if the seletion could be moved to the next paragraph and not already at the end of the document.</returns>
         public bool MoveToNextParagraph()
         {
-            // Copy of the starting range, used afterwards to tell whether any movement took place.
-            var pasteRange = this.TextRange.Clone(); // Store initial point for comparison.
             this.TextRange.ExpandToEnclosingUnit(TextUnit.Paragraph);
+            // Copy of the paragraph the range stands in, used afterwards to tell whether any
+            // movement took place.
+            var pasteRange = this.TextRange.Clone(); // Store the paragraph's start for comparison.
             // Collapse the range forward to the start of then next paragraph
             this.TextRange.MoveEndpointByRange(TextPatternRangeEndpoint.Start, this.TextRange, TextPatternRangeEndpoint.End);
             // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
@@ -112,8 +113,8 @@ namespace Jalnetro.Components.Documents.UIAutomation
         /// <returns>True if the seletion could be moved to the next paragraph and not already at the end of the document.</returns>
         public bool MoveToPreviousParagraph()
         {
-            var pasteRange = this.TextRange.Clone();
             this.TextRange.ExpandToEnclosingUnit(TextUnit.Paragraph);
+            var pasteRange = this.TextRange.Clone();
             // Collapse the range forward to the start of the current paragraph
             this.TextRange.MoveEndpointByRange(TextPatternRangeEndpoint.End, this.TextRange, TextPatternRangeEndpoint.Start);
             // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines

@@ -55,7 +55,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
             this._automationElement = _UIAutomation.ElementFromHandle(_windowHandle);
 
             // Check to make sure that the handle passed in actually represents something that we can interrogate.
-            if (this._automationElement != _UIAutomation.GetFocusedElement() && this._automationElement.CurrentProcessId != Process.GetCurrentProcess().Id)
+            if (_UIAutomation.CompareElements(this._automationElement, _UIAutomation.GetFocusedElement()) == 0 && this._automationElement.CurrentProcessId != Process.GetCurrentProcess().Id)
             {
                 // When the window's own element is not focused and belongs to another process, the
                 // focused element is used instead and its process remembered.
@@ -72,7 +72,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
             // The tracked element is replaced by the focused one only when focus lies outside this
             // process and the tracked element still belongs to the remembered process, so focus
             // moving to this tool's own windows keeps the target.
-            if (_automationElement != _UIAutomation.GetFocusedElement())
+            if (_UIAutomation.CompareElements(_automationElement, _UIAutomation.GetFocusedElement()) == 0)
             {
                 var procid = _UIAutomation.GetFocusedElement().CurrentProcessId;
 

@@ -108,8 +108,8 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
         /// <returns>True if the seletion could be moved to the next paragraph and not already at the end of the document.</returns>
         public bool MoveToNextParagraph()
         {
-            var pasteRange = this._range.Clone(); // Store initial point for comparison.
             this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
+            var pasteRange = this._range.Clone(); // Store the paragraph's start for comparison.
             // Collapse the range forward to the start of then next paragraph
             this._range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_End);
             // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
@@ -131,8 +131,8 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
         /// <returns>True if the seletion could be moved to the next paragraph and not already at the end of the document.</returns>
         public bool MoveToPreviousParagraph()
         {
-            var pasteRange = this._range.Clone();
             this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
+            var pasteRange = this._range.Clone();
             // Collapse the range forward to the start of the current paragraph
             this._range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start);
             // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
