@@ -13,23 +13,23 @@ namespace Jalnetro.Components.Documents.Documents
 	/// </summary>
 	class DefaultDocumentHandler : DocumentBase, IDocumentHandler
 	{
-		/// <summary>
-		/// Holds the window whose selection is copied through the clipboard.
-		/// </summary>
 		private bool _useInsert;
 
 		public string Name { get; private set; }
 
 		private int _predelay = 300;
+		/// <summary>
+		/// Holds the window whose selection is copied through the clipboard.
+		/// </summary>
 		private IntPtr WinHandle = IntPtr.Zero;
 
 		/// <summary>
 		/// Initialising constructor - no specific document type
 		/// </summary>
-		public DefaultDocumentHandler(Common.WindowTypes.WindowTypeEventArgs evArgs, bool Insert, int preDelay)
+		public DefaultDocumentHandler(Common.WindowTypes.WindowTypeEventArgs evArgs, bool insert, int preDelay)
 		{
 			WinHandle = evArgs.WindowHandle;
-			// Insert is ignored; this is always set to true.
+			// insert is ignored; this is always set to true.
 			_useInsert = true;
 			_predelay = preDelay;
 			Name = "Default";

@@ -102,19 +102,19 @@ namespace Jalnetro.Components.Documents.Documents
 
 			// A sentence ends at ".", "!" or "?" unless the dot belongs to a listed abbreviation.
 			// Otherwise it runs to a line break or to the end of the text.
-			Regex pr = new Regex(
+			Regex sentenceReg = new Regex(
 											@"((?:(?:" + abbreviationsRegex + @")|[^\r\n.!?])+[.!?])|([^\r\n]+[\r\n]+)|([^\r\n]+$)",
 										// Using RegexOptions.Singleline means '.' == '[.\r\n]' which breaks the regex
 										RegexOptions.None);
 
-			MatchCollection match = pr.Matches(sText);
+			MatchCollection sentenceMatches = sentenceReg.Matches(sText);
 
 			TextSectionInfo item = null;
 
 			int i = 1;
-			foreach (var match1 in match)
+			foreach (Match match in sentenceMatches)
 			{
-				string sSentence = ((System.Text.RegularExpressions.Match)match1).Value.TrimEnd();
+				string sSentence = match.Value.TrimEnd();
 				// Ignore sentences containing only control or whitespace chars
 				if (string.IsNullOrWhiteSpace(RemoveControlChars(sSentence)))
 				{
@@ -122,14 +122,14 @@ namespace Jalnetro.Components.Documents.Documents
 				}
 
 				// We need to find the first visiual character in the string
-				int j = ((System.Text.RegularExpressions.Match)match1).Index;
+				int j = match.Index;
 				while (j < sText.Length && !IsVisibleChar(sText[j]))
 				{
 					j++;
 				}
 
 				// Leading characters skipped in the match, used to cut them off the sentence text.
-				int diff = j - ((System.Text.RegularExpressions.Match)match1).Index;		// Length of control characters at the start of the sentence
+				int diff = j - match.Index;		// Length of control characters at the start of the sentence
 				if (diff < sSentence.Length)
 				{
 					string sOutputSentence = sSentence.Substring(diff);

@@ -350,8 +350,8 @@ namespace Jalnetro.Components.Documents.Documents
                 return new TextData();
             }
 
-            bool strModifiedLen = selectedRange.MoveEndPointBySectionType(sectionType, direction);
-            if (!strModifiedLen)
+            bool moved = selectedRange.MoveEndPointBySectionType(sectionType, direction);
+            if (!moved)
             {
                 return new TextData();
             }

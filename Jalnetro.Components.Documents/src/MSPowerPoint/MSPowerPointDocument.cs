@@ -3,7 +3,7 @@ using Jalnetro.Components.Common.Enums;
 using Jalnetro.Components.Common.Text;
 using Jalnetro.Components.Documents.API;
 using Jalnetro.Components.Logger;
-using Core = Jalnetro.Components.WindowsAPI.NativeMethods;
+using Jalnetro.Components.WindowsAPI;
 
 namespace Jalnetro.Components.Documents.MSPowerPoint
 {
@@ -55,10 +55,10 @@ namespace Jalnetro.Components.Documents.MSPowerPoint
 					{
 						// This interface ID is IDispatch, which the native object model is asked
 						// for through the accessibility call.
-						uint windowChild = 0xFFFFFFF0; // OBJID_NATIVEOM
+						uint OBJID_NATIVEOM = 0xFFFFFFF0;
 						var iid = new Guid("{00020400-0000-0000-C000-000000000046}");
 						object documentWindowObject = null;
-						if (Core.AccessibleObjectFromWindow(_windowHandle, windowChild, ref iid, ref documentWindowObject) >= 0)
+						if (NativeMethods.AccessibleObjectFromWindow(_windowHandle, OBJID_NATIVEOM, ref iid, ref documentWindowObject) >= 0)
 						{
 							_powerPointApp = ((Microsoft.Office.Interop.PowerPoint.DocumentWindow)documentWindowObject).Application;
 							_presentation = _powerPointApp.Presentations.Count > 0 ? _powerPointApp.ActivePresentation : null;

@@ -76,15 +76,15 @@ namespace Jalnetro.Components.Documents.UIAutomation
                 // Dispose of the old _documentTextRange
                 _documentTextRange?.Dispose(); 
                 
-                var textPattern = AutomationElement.FocusedElement;
+                var focusedElement = AutomationElement.FocusedElement;
                 // Only a focused element that supports the scroll item pattern is searched again
                 // for the element that actually holds the text.
-                if (textPattern.GetSupportedPatterns().Any(p => p == ScrollItemPatternIdentifiers.Pattern))
+                if (focusedElement.GetSupportedPatterns().Any(p => p == ScrollItemPatternIdentifiers.Pattern))
                 {
-                    textPattern = FixForSelectedElement(textPattern);
+                    focusedElement = FixForSelectedElement(focusedElement);
                 }
                 
-                _documentTextRange = new TeamsDocumentTextRange(textPattern);
+                _documentTextRange = new TeamsDocumentTextRange(focusedElement);
                 _documentTextRange.SelectionProcessed += OnSelectionProcessed;
                 return _documentTextRange;
             }
@@ -111,15 +111,15 @@ namespace Jalnetro.Components.Documents.UIAutomation
                     }
                 }
             }
-            var documentTest = selectedElement.FindAll(TreeScope.Children, Condition.TrueCondition);
+            var children = selectedElement.FindAll(TreeScope.Children, Condition.TrueCondition);
             // A focused element with exactly two children, one Button and one Group, uses the
             // Group as the document root.
-            if (documentTest.Count == 2)
+            if (children.Count == 2)
             {
-                var button = documentTest.Cast<AutomationElement>()
+                var button = children.Cast<AutomationElement>()
                     .FirstOrDefault(c => c.Current.ControlType == ControlType.Button);
                 
-                var documentRoot = documentTest.Cast<AutomationElement>()
+                var documentRoot = children.Cast<AutomationElement>()
                     .FirstOrDefault(c => c.Current.ControlType == ControlType.Group);
                 
                 if (button != null && documentRoot != null)
@@ -156,9 +156,9 @@ namespace Jalnetro.Components.Documents.UIAutomation
                 
                 if (parent != null)
                 {
-                    if (parent.TryGetCurrentPattern(TextPattern.Pattern, out var dummy))
+                    if (parent.TryGetCurrentPattern(TextPattern.Pattern, out var pattern))
                     {
-                        var textPatternRanges = (dummy as TextPattern)?.GetSelection();
+                        var textPatternRanges = (pattern as TextPattern)?.GetSelection();
                         
                         if (textPatternRanges == null)
                         {

@@ -10,14 +10,14 @@ namespace Jalnetro.Components.Documents.UIAutomation
 {
     internal class UIAutomationDocumentTextRange : IDocumentTextRange<TextPatternRange>
     {
-        protected TextPatternRange _textPattern;
-        public UIAutomationDocumentTextRange(TextPatternRange textPattern)
+        protected TextPatternRange _range;
+        public UIAutomationDocumentTextRange(TextPatternRange range)
         {
-            this._textPattern = textPattern;
+            this._range = range;
         }
         public TextPatternRange TextRange
         {
-            get { return _textPattern; }
+            get { return _range; }
         }
 
         public bool AreStartAndEndPointsAtSamePosition()
@@ -90,7 +90,7 @@ namespace Jalnetro.Components.Documents.UIAutomation
             this.TextRange.ExpandToEnclosingUnit(TextUnit.Paragraph);
             // Copy of the paragraph the range stands in, used afterwards to tell whether any
             // movement took place.
-            var pasteRange = this.TextRange.Clone(); // Store the paragraph's start for comparison.
+            var paragraphRange = this.TextRange.Clone(); // Store the paragraph's start for comparison.
             // Collapse the range forward to the start of then next paragraph
             this.TextRange.MoveEndpointByRange(TextPatternRangeEndpoint.Start, this.TextRange, TextPatternRangeEndpoint.End);
             // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
@@ -104,7 +104,7 @@ namespace Jalnetro.Components.Documents.UIAutomation
             this.TextRange.ExpandToEnclosingUnit(TextUnit.Paragraph);
 
             // Unchanged start means the walk could not go further, as at the last paragraph.
-            return this.TextRange.CompareEndpoints(TextPatternRangeEndpoint.Start, pasteRange, TextPatternRangeEndpoint.Start) != 0;
+            return this.TextRange.CompareEndpoints(TextPatternRangeEndpoint.Start, paragraphRange, TextPatternRangeEndpoint.Start) != 0;
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace Jalnetro.Components.Documents.UIAutomation
         public bool MoveToPreviousParagraph()
         {
             this.TextRange.ExpandToEnclosingUnit(TextUnit.Paragraph);
-            var pasteRange = this.TextRange.Clone();
+            var paragraphRange = this.TextRange.Clone();
             // Collapse the range forward to the start of the current paragraph
             this.TextRange.MoveEndpointByRange(TextPatternRangeEndpoint.End, this.TextRange, TextPatternRangeEndpoint.Start);
             // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
@@ -128,7 +128,7 @@ namespace Jalnetro.Components.Documents.UIAutomation
 
             // Compares start points only, so false means the range was already in the first
             // paragraph.
-            return this.TextRange.CompareEndpoints(TextPatternRangeEndpoint.Start, pasteRange, TextPatternRangeEndpoint.Start) != 0;
+            return this.TextRange.CompareEndpoints(TextPatternRangeEndpoint.Start, paragraphRange, TextPatternRangeEndpoint.Start) != 0;
         }
 
         public void SetCaratAtStart()

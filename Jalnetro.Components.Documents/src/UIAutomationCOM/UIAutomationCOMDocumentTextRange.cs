@@ -109,7 +109,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
         public bool MoveToNextParagraph()
         {
             this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
-            var pasteRange = this._range.Clone(); // Store the paragraph's start for comparison.
+            var paragraphRange = this._range.Clone(); // Store the paragraph's start for comparison.
             // Collapse the range forward to the start of then next paragraph
             this._range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_End);
             // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
@@ -122,7 +122,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
             this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
 
             // An unchanged start shows the range could not advance.
-            return this._range.CompareEndpoints(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, pasteRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start) != 0;
+            return this._range.CompareEndpoints(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, paragraphRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start) != 0;
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
         public bool MoveToPreviousParagraph()
         {
             this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
-            var pasteRange = this._range.Clone();
+            var paragraphRange = this._range.Clone();
             // Collapse the range forward to the start of the current paragraph
             this._range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start);
             // Move past the carriage return (2 chars), move start point forwards a character to allow for empty lines
@@ -143,7 +143,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
             // Expand the ranges start point to the start of the paragraph.
             this._range.ExpandToEnclosingUnit(TextUnit.TextUnit_Paragraph);
 
-            return this._range.CompareEndpoints(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, pasteRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start) != 0;
+            return this._range.CompareEndpoints(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, paragraphRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start) != 0;
         }
 
         public void SetCaratAtStart()
