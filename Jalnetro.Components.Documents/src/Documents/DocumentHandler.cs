@@ -59,15 +59,12 @@ namespace Jalnetro.Components.Documents.Documents
         /// </summary>
         public string GetTextForSpeech(SelectionType selectionType)
         {
-            TextData textData = new TextData();
-            textData = GetSelectedTextObject();
+            TextData textData = GetSelectedTextObject();
             if (string.IsNullOrEmpty(textData.Text))
             {
                 textData = GetSectionFromCarat(selectionType);
             }
-            string retVal = BookmarkTextData(textData);
-
-            return retVal;
+            return BookmarkTextData(textData);
         }
 
         private TextData BookmarkTextDataEx(TextData textData)
@@ -93,19 +90,18 @@ namespace Jalnetro.Components.Documents.Documents
             int i = 1;
             foreach (Match item in BookmarkedWords(textData.Text))
             {
-                var str = item.Value;
                 sb
                    .Append(SAPI5_PREMARK)
                    .Append(i++)
                    .Append(SAPI5_POSTMARK)
-                   .Append(str + " ");
+                   .Append(item.Value + " ");
             }
             return sb.ToString();
         }
 
         public TextData GetSectionFromCarat(SelectionType selectionType)
         {
-            TextData textData = new TextData();
+            TextData textData;
             switch (selectionType)
             {
                 // Unknown selection types fall through to the word case via default.
@@ -274,9 +270,8 @@ namespace Jalnetro.Components.Documents.Documents
         {
             TextData retVal = GetTextInfo(range.GetText());
 
-            if (range is ITextRangeLanguageProvider)
+            if (range is ITextRangeLanguageProvider textRange)
             {
-                ITextRangeLanguageProvider textRange = range as ITextRangeLanguageProvider;
                 retVal.Language = textRange.GetLanguageInfo();
 
                 // This language ID marks text with no single language, so each word is asked for
@@ -356,11 +351,6 @@ namespace Jalnetro.Components.Documents.Documents
                 return new TextData();
             }
 
-            if (selectedRange == null)
-            {
-                return new TextData();
-            }
-
             switch (sectionType)
             {
                 case TextSectionType.Word:
@@ -390,7 +380,6 @@ namespace Jalnetro.Components.Documents.Documents
 
                 if (sectionType == TextSectionType.Word)
                 {
-                    retVal.Words = new List<TextSectionInfo>();
                     textSection.StartIndex = 0;
                     textSection.Id = 1;
                     textSection.IsWord = true;
@@ -398,10 +387,8 @@ namespace Jalnetro.Components.Documents.Documents
                 }
                 else if (sectionType == TextSectionType.Sentence)
                 {
-                    retVal.Sentences = new List<TextSectionInfo>();
                     retVal.Sentences.Add(textSection);
 
-                    retVal.Words = new List<TextSectionInfo>();
                     int i = 1;
                     int offsetPos = 0;
                     int offsetLen = 0;
@@ -489,22 +476,13 @@ namespace Jalnetro.Components.Documents.Documents
                 return new TextData();
             }
 
-            IDocumentTextRange<T> selectedRange = _document.TextRangeFromSelection(false);
-            TextData paragraphTextInfo = new TextData();
-
-            IDocumentTextRange<T> range = selectedRange;
+            IDocumentTextRange<T> range = _document.TextRangeFromSelection(false);
             if (!(direction == Direction.Next ? range.MoveToNextParagraph() : range.MoveToPreviousParagraph()))
             {
                 return new TextData();
             }
 
-            paragraphTextInfo = GetTextDataFromRange(range);
-            int sentenceCount = paragraphTextInfo.Words.Count;
-            if (paragraphTextInfo == null)
-            {
-                return new TextData();
-            }
-
+            TextData paragraphTextInfo = GetTextDataFromRange(range);
             range.Select();
             return paragraphTextInfo;
         }

@@ -298,7 +298,7 @@ namespace Jalnetro.Components.Documents.MSWord
 
 		public void RemoveRangeHighlight() 
 		{
-			if (_rangeColorApplied == true)
+			if (_rangeColorApplied)
 			{
 				// Clears the range before putting back saved highlights, so parts that had none
 				// end up with none.
@@ -307,7 +307,7 @@ namespace Jalnetro.Components.Documents.MSWord
 				RestoreMSWordHighlights();
 			}
 
-			if (_rangeFontColorApplied == true)
+			if (_rangeFontColorApplied)
 			{
 				// Resets to automatic first; only the saved spans then get their old colours back.
 				_range.Font.Color = Word.WdColor.wdColorAutomatic;
@@ -478,9 +478,7 @@ namespace Jalnetro.Components.Documents.MSWord
 					{
 						Word.Range highlightWorking = working.Duplicate;
 						int highlightColorIndex = (int)highlightWorking.Characters[1].HighlightColorIndex;
-						int start = 0;
-
-						start = highlightWorking.Start;
+						int start = highlightWorking.Start;
 						for (int char_count = 1; char_count <= highlightWorking.Characters.Count; char_count++)
 						{
 							if (highlightWorking.Characters[char_count].HighlightColorIndex != (Word.WdColorIndex)highlightColorIndex)
@@ -592,9 +590,8 @@ namespace Jalnetro.Components.Documents.MSWord
 
 		public void ExpandToWord()
 		{
-			Word.Range thisRange = this.TextRange;
 			object wordUnit = Word.WdUnits.wdWord;
-			thisRange.Expand(ref wordUnit);
+			_range.Expand(ref wordUnit);
 		}
 
 		public void HighlightWord(int wordNumber)

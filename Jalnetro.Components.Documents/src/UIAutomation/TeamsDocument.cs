@@ -62,7 +62,7 @@ namespace Jalnetro.Components.Documents.UIAutomation
             WaitForTextSelectionReady(activeChildWindow, 500);
             // Reads the focus again after the wait, so every call reports on a freshly built
             // range.
-            var documentRange = TextRangeFromSelection(true);
+            TextRangeFromSelection(true);
             return _documentTextRange.IsTextSelected();
         }
         
@@ -71,7 +71,7 @@ namespace Jalnetro.Components.Documents.UIAutomation
             // Passing true for newDocument always rebuilds the range from the current focus; the
             // previous range is disposed first so its SelectionProcessed subscription and
             // resources do not outlive it.
-            if (_documentTextRange == null | newDocument)
+            if (_documentTextRange == null || newDocument)
             {
                 // Dispose of the old _documentTextRange
                 _documentTextRange?.Dispose(); 
@@ -171,10 +171,7 @@ namespace Jalnetro.Components.Documents.UIAutomation
                             continue;
                         }
 
-                        foreach (var textPatternRange in textPatternRanges)
-                        {
-                            return parent;
-                        }
+                        return parent;
                     }
 
                     selectedElement = parent; 

@@ -42,19 +42,14 @@ namespace Jalnetro.Components.Documents.UIAutomation
         public string GetText()
         {
             // -1 asks for the whole range with no length limit.
-            string text = this.TextRange.GetText(-1);
-
-            return text;
+            return this.TextRange.GetText(-1);
         }
 
         public bool IsAtStartOfDocument()
         {
-            bool result = false;
             // Works on a clone so this range is left untouched; zero units moved means nothing
             // precedes the start.
-            if (this.TextRange.Clone().MoveEndpointByUnit(TextPatternRangeEndpoint.Start, TextUnit.Character, -1) == 0)
-                result = true;
-            return result;
+            return this.TextRange.Clone().MoveEndpointByUnit(TextPatternRangeEndpoint.Start, TextUnit.Character, -1) == 0;
         }
 
         /// <summary>
@@ -63,15 +58,12 @@ namespace Jalnetro.Components.Documents.UIAutomation
         /// <returns>True if the end of the document has been reached, otherwise false</returns>
         public bool IsAtEndOfDocument()
         {
-            bool result = false;
             var testRange = this.TextRange.Clone();
             // Collapses the clone to its end point, so the test starts from where this range
             // finishes.
             testRange.MoveEndpointByRange(TextPatternRangeEndpoint.Start, testRange, TextPatternRangeEndpoint.End);
             // if we canot move by one, then the range must be at the end
-            if (testRange.Move(TextUnit.Character, 1) == 0)
-                result = true;
-            return result;
+            return testRange.Move(TextUnit.Character, 1) == 0;
         }
 
         public void MoveEndPointByCharacter(DocumentTextRangeEndPoint rangeEndPoint, int count)

@@ -49,7 +49,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
         public bool Initialise()
         {
             // create the IUIAutomation instance appropriate for current window
-            this._UIAutomation = GetUIAutomationInterface(); ;
+            this._UIAutomation = GetUIAutomationInterface();
 
             // Get the root Element for the window represented by the _hWnd
             this._automationElement = _UIAutomation.ElementFromHandle(_windowHandle);
@@ -67,8 +67,6 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
 
         public IDocumentTextRange<IUIAutomationTextRange> TextRangeFromSelection(bool newDocument)
         {
-            var processId = Process.GetCurrentProcess().Id;
-
             // The tracked element is replaced by the focused one only when focus lies outside this
             // process and the tracked element still belongs to the remembered process, so focus
             // moving to this tool's own windows keeps the target.
@@ -82,7 +80,6 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
                     {
                         _automationElement = _UIAutomation.GetFocusedElement();
                         _processID = _automationElement.CurrentProcessId;
-                        var className = _automationElement.CurrentClassName;
                     }
                 }
             }

@@ -35,7 +35,7 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
 
         public IDocumentTextRange<IUIAutomationTextRange> Duplicate()
         {
-            // Unlike the managed wrapper, this clones, so the duplicate moves independently.
+            // A clone, so the duplicate moves independently.
             return new UIAutomationCOMDocumentTextRange(this._range.Clone(), _handle);
         }
 
@@ -56,27 +56,18 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
                 text = text.Replace('\x7', ' ');
             }
             // If text is null after GetText, this throws rather than returning null.
-            var matches = Regex.Matches(text, "\r\n");
-            int count = 0;
-            foreach (Match match in matches)
-            {
-                count++;
-            }
             // A single line break is kept; two or more are all flattened to spaces, so
             // "a\r\nb\r\nc" becomes "a b c".
-            if (count > 1)
+            if (Regex.Matches(text, "\r\n").Count > 1)
                 text = text.Replace("\r\n", " ");
             return text;
         }
 
         public bool IsAtStartOfDocument()
         {
-            bool result = false;
             // Moving a clone's start back one character; zero moved means the start of the
             // document.
-            if (this._range.Clone().MoveEndpointByUnit(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, TextUnit.TextUnit_Character, -1) == 0)
-                result = true;
-            return result;
+            return this._range.Clone().MoveEndpointByUnit(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, TextUnit.TextUnit_Character, -1) == 0;
         }
 
         /// <summary>
@@ -85,14 +76,11 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
         /// <returns>True if the end of the document has been reached, otherwise false</returns>
         public bool IsAtEndOfDocument()
         {
-            bool result = false;
             var testRange = this._range.Clone();
             // Collapses the clone to its end before testing a forward step.
             testRange.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start, testRange, TextPatternRangeEndpoint.TextPatternRangeEndpoint_End);
             // if we canot move by one, then the range must be at the end
-            if (testRange.Move(TextUnit.TextUnit_Character, 1) == 0)
-                result = true;
-            return result;
+            return testRange.Move(TextUnit.TextUnit_Character, 1) == 0;
         }
 
         public void MoveEndPointByCharacter(DocumentTextRangeEndPoint rangeEndPoint, int count)
@@ -152,10 +140,10 @@ namespace Jalnetro.Components.Documents.UIAutomationCOM
             range.MoveEndpointByRange(TextPatternRangeEndpoint.TextPatternRangeEndpoint_End, this._range, TextPatternRangeEndpoint.TextPatternRangeEndpoint_Start);
             // round trip to backgound text control
             range.Select();
-            var EM_SETSEL = 0xB7;
+            const uint EM_SETSEL = 0xB7;
             // EM_SETSEL with 0 and 0 sets the caret to offset zero in an edit control, after the
             // automation selection has been moved to the range start.
-            WindowsApi.SendMessage(_handle, (uint)EM_SETSEL, IntPtr.Zero, IntPtr.Zero);
+            WindowsApi.SendMessage(_handle, EM_SETSEL, IntPtr.Zero, IntPtr.Zero);
         }
 
         public void SetEndPoint(DocumentTextRangeEndPoint rangeEndPoint, IDocumentTextRange<IUIAutomationTextRange> referenceRange, DocumentTextRangeEndPoint referenceRangeEndPoint)
