@@ -16,6 +16,11 @@ namespace Microsoft.Office.Interop.Word
         wdParagraph = 4
     }
 
+    public enum WdConstants
+    {
+        wdUndefined = 9999999
+    }
+
     public enum WdCollapseDirection
     {
         wdCollapseEnd = 0,
@@ -112,7 +117,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>
         /// Value Word gives for a property whose value differs across a range.
         /// </summary>
-        internal const int Mixed = 9999999;
+        internal const int Mixed = (int)WdConstants.wdUndefined;
         internal readonly string Text;
         internal readonly int[] Highlights;
         internal readonly int[] FontColors;

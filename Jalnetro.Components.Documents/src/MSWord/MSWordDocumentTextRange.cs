@@ -125,12 +125,12 @@ namespace Jalnetro.Components.Documents.MSWord
 			object wdUnits = Word.WdUnits.wdParagraph;
 			_range.Expand(ref wdUnits);
 			Word.Range previousRange = _range.Duplicate;
-			object number = 1;
-			// Collapse direction 1 is the start, so stepping back one character lands in the
-			// previous paragraph before expanding.
-			_range.Collapse(ref number);
+			object start = Word.WdCollapseDirection.wdCollapseStart;
+			// Collapsed to its start, the range steps back one character into the previous
+			// paragraph before expanding.
+			_range.Collapse(ref start);
 			object characterUnits = Word.WdUnits.wdCharacter;
-			number = -1;
+			object number = -1;
 			_range.MoveStart(ref characterUnits, ref number);
 			number = -1;
 			_range.MoveEnd(ref characterUnits, ref number);
@@ -140,10 +140,10 @@ namespace Jalnetro.Components.Documents.MSWord
 
 		public void SetCaratAtStart()
 		{
-			object number = 1;
-			// Collapse direction 1 puts the caret at the start of the range, and Select makes it
-			// the visible insertion point.
-			_range.Collapse(ref number);
+			object start = Word.WdCollapseDirection.wdCollapseStart;
+			// Collapsing puts the caret at the start of the range, and Select makes it the visible
+			// insertion point.
+			_range.Collapse(ref start);
 			_range.Select();
 		}
 
@@ -274,8 +274,8 @@ namespace Jalnetro.Components.Documents.MSWord
 			// A copy is used so _range stays on the whole paragraph while only the word is
 			// selected.
 			_highlightWordRange = _range.Duplicate;
-			object number = 1;
-			_highlightWordRange.Collapse(ref number);
+			object start = Word.WdCollapseDirection.wdCollapseStart;
+			_highlightWordRange.Collapse(ref start);
 			object wdUnits = Word.WdUnits.wdCharacter;
 			object count = text.StartIndex;
 			// StartIndex and Length count characters from the start of the range; for example 4
@@ -315,9 +315,9 @@ namespace Jalnetro.Components.Documents.MSWord
 				RestoreMSWordFontColors();
 			}
 
-			object number = 1;
+			object start = Word.WdCollapseDirection.wdCollapseStart;
 			// The caret goes back to the start of the range so nothing is left selected.
-			_range.Collapse(ref number);
+			_range.Collapse(ref start);
 			_range.Select();
 		}
 
@@ -340,9 +340,9 @@ namespace Jalnetro.Components.Documents.MSWord
 				_existingFontColors = new ArrayList();
 			}
 
-			// 9999999 is the value Word returns when the range mixes colours; then spans without
+			// wdUndefined is the value Word returns when the range mixes colours; then spans without
 			// the automatic colour are collected one at a time.
-			if ((_range.Font.ColorIndex != Word.WdColorIndex.wdAuto) && ((int)_range.Font.ColorIndex != 9999999))
+			if ((_range.Font.ColorIndex != Word.WdColorIndex.wdAuto) && ((int)_range.Font.ColorIndex != (int)Word.WdConstants.wdUndefined))
 			{
 				MSWordExistingFontColors thisFontColor = new MSWordExistingFontColors();
 				thisFontColor.Start = _range.Start;
@@ -474,7 +474,7 @@ namespace Jalnetro.Components.Documents.MSWord
 
 					// A match with mixed colours is split into runs of the same colour, walking
 					// through it one character at a time.
-					if ((int)working.HighlightColorIndex == 9999999)
+					if ((int)working.HighlightColorIndex == (int)Word.WdConstants.wdUndefined)
 					{
 						Word.Range highlightWorking = working.Duplicate;
 						int highlightColorIndex = (int)highlightWorking.Characters[1].HighlightColorIndex;
@@ -518,7 +518,7 @@ namespace Jalnetro.Components.Documents.MSWord
 
 				// A range with a single highlight colour is saved in one piece, even when the
 				// search above already added spans.
-				if ((_range.HighlightColorIndex != Word.WdColorIndex.wdNoHighlight) && (_range.HighlightColorIndex != (Word.WdColorIndex)9999999))
+				if ((_range.HighlightColorIndex != Word.WdColorIndex.wdNoHighlight) && ((int)_range.HighlightColorIndex != (int)Word.WdConstants.wdUndefined))
 				{
 					MSWordExistingHighlights thisHighlight = new MSWordExistingHighlights();
 					thisHighlight.Start = _range.Start;
