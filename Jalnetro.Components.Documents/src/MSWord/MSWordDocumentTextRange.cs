@@ -410,22 +410,6 @@ namespace Jalnetro.Components.Documents.MSWord
 					thisFontColor.FontColorRGB = backColorRGB;
 					_existingFontColors.Add(thisFontColor);
 				}
-
-				if (lastEnd > _range.Start)
-				{
-					Word.Range backColorRange = _range.Duplicate;
-
-					startToEndDirection = Word.WdCollapseDirection.wdCollapseStart;
-					backColorRange.Collapse(ref startToEndDirection);
-					backColorRange.Move(ref character, ref one);
-
-					int backColorRGB = backColorRange.Font.TextColor.RGB;
-					MSWordExistingFontColors thisFontColor = new MSWordExistingFontColors();
-					thisFontColor.Start = _range.Start;
-					thisFontColor.End = lastEnd;
-					thisFontColor.FontColorRGB = backColorRGB;
-					_existingFontColors.Add(thisFontColor);
-				}
 			}
 		}
 
