@@ -102,7 +102,7 @@ namespace Jalnetro.Components.Documents.UIAutomation
         /// <summary>
         /// Moves the selection to the previous paragraph, including empty new-line paragraphs.
         /// </summary>
-        /// <returns>True if the seletion could be moved to the next paragraph and not already at the end of the document.</returns>
+        /// <returns>True if the selection could be moved to the previous paragraph and not already at the start of the document.</returns>
         public bool MoveToPreviousParagraph()
         {
             this.TextRange.ExpandToEnclosingUnit(TextUnit.Paragraph);
